@@ -1,0 +1,7 @@
+namespace IDPhotoProcessor {
+	public enum OverwriteFile {
+		Ask,
+		Skip,
+		Replace
+	}
+}

@@ -1,0 +1,7 @@
+namespace IDPhotoProcessor {
+	public enum ShowAskUserDialog {
+		Yes,
+		No,
+		IfNecessary
+	}
+}
