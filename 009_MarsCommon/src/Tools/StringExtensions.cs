@@ -1,0 +1,10 @@
+namespace Mars.Common.Tools
+{
+	public static class StringExtensions
+	{
+		public static bool IsNullOrEmpty(this string value)
+		{
+			return string.IsNullOrEmpty(value);
+		}
+	}
+}
