@@ -394,7 +394,7 @@ namespace Mars.quariVia.Core.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to LocalXml файл не обнаружен: &quot;{0}&quot;..
+        ///   Looks up a localized string similar to Ошибка обработки LocalXml файла: &quot;{0}&quot;..
         /// </summary>
         public static string UpdateLocalXmlFileInvalid {
             get {
@@ -403,7 +403,7 @@ namespace Mars.quariVia.Core.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Ошибка обработки LocalXml файла: &quot;{0}&quot;..
+        ///   Looks up a localized string similar to LocalXml файл не обнаружен: &quot;{0}&quot;..
         /// </summary>
         public static string UpdateLocalXmlFileNotFound {
             get {

@@ -396,5 +396,17 @@ namespace Mars.quariVia.Core.Properties {
                 this["ZebraClipToFaceRect"] = value;
             }
         }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool SecondaryViewVisible {
+            get {
+                return ((bool)(this["SecondaryViewVisible"]));
+            }
+            set {
+                this["SecondaryViewVisible"] = value;
+            }
+        }
     }
 }

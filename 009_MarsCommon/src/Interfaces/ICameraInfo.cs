@@ -1,0 +1,9 @@
+namespace Mars.Common.Interfaces
+{
+	public interface ICameraInfo
+	{
+		string DisplayName { get; }
+
+		string InternalName { get; }
+	}
+}
