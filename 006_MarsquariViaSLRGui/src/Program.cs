@@ -121,7 +121,7 @@ namespace Mars.quariVia.SLR.Gui
 
             // The protection key is checked only after the language is selected, so any message it
             // shows uses the chosen language.
-            GuardantCheck.Handle();
+            ActivationCheck.Handle();
 
             UnmanagedUtilities.OnGoToForeground += TWAINOnGoToForeground;
             UnmanagedUtilities.OnOpenDS += TWAINOnOpenDs;
