@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ImageProcessorModule;
+using Mars.Common;
 using Mars.Common.Interfaces;
 using Mars.Common.Logging;
 using Mars.quariVia.Core.Interfaces;
@@ -85,9 +86,19 @@ namespace Mars.quariVia.Core.Processors
 			}
 		}
 
+		/// <summary>Hands the shot, as a JPEG at the settings' compression, to the TWAIN client.</summary>
 		private static bool SendToTwain(Bitmap shot)
 		{
-			return false;
+			var file = Path.Combine(Path.GetTempPath(), "quariVia_" + Guid.NewGuid().ToString("N") + ".jpg");
+			try
+			{
+				File.WriteAllBytes(file, EncodeWithSettings(shot));
+				return UnmanagedUtilities.SendFileToTWAIN(file);
+			}
+			finally
+			{
+				File.Delete(file);
+			}
 		}
 
 		private static void SaveToFile(Bitmap shot, IMainForm form)
