@@ -7,6 +7,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Mars.Common;
+using Mars.quariVia.Core;
+using Mars.quariVia.Core.Processors;
+using Mars.Tests.Core;
 using Xunit;
 
 namespace Mars.Tests.Startup
@@ -63,9 +66,9 @@ namespace Mars.Tests.Startup
 
 			var folder = Path.Combine(Path.GetTempPath(), "twain" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			var shot = Path.Combine(folder, "shot 1.jpg");
-			var bytes = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
-			File.WriteAllBytes(shot, bytes);
+			var shot = Path.Combine(folder, "shot 1.png");
+			new System.Drawing.Bitmap(64, 48).Save(shot, System.Drawing.Imaging.ImageFormat.Png);
+			var worker = new Worker<object, object>();
 			var received = Path.Combine(folder, "received");
 			Directory.CreateDirectory(received);
 
@@ -85,11 +88,12 @@ namespace Mars.Tests.Startup
 				{
 					Assert.True(opened.Wait(10000));
 					Assert.True(foreground.Wait(10000));
-					Assert.True(UnmanagedUtilities.SendFileToTWAIN(shot));
+					Assert.True(worker.ProcessCaptured(shot, ApplicationMode.Twain, new FakeForm()));
 					Assert.True(closed.Wait(10000));
-					Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(received, "shot 1.jpg")));
+					using(var image = System.Drawing.Image.FromFile(Directory.GetFiles(received).Single()))
+						Assert.Equal(new System.Drawing.Size(64, 48), image.Size);
 					// The source is closed: a capture now reaches no client.
-					Assert.False(UnmanagedUtilities.SendFileToTWAIN(shot));
+					Assert.False(worker.ProcessCaptured(shot, ApplicationMode.Twain, new FakeForm()));
 
 					UnmanagedUtilities.NotifyDSClose();
 					Assert.True(client.WaitForExit(10000));

@@ -1,0 +1,133 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using BackgroundCorrection;
+using Mars.Common;
+using Mars.quariVia.Core;
+using Mars.quariVia.Core.Processors;
+using Mars.Tests.Processing;
+using Xunit;
+
+namespace Mars.Tests.Core
+{
+	public class ChainTests : CoreSettingsTest
+	{
+		[Fact]
+		public void TheStillPreviewReplacesTheFrameAndThenIsTurned()
+		{
+			var still = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+			Filled(40, 30, Color.Red).Save(still, ImageFormat.Png);
+			using(var key = AppInfo.OpenAppRootKey())
+				key.SetValue("StillPreview", still);
+			var worker = new Worker<object, object>();
+			try
+			{
+				worker.AddProcessor(new StillPreviewProcessor<object>());
+				worker.AddProcessor(new RotateProcessor<object> { RotateFlip = Rotation.Rotate90 });
+			}
+			finally
+			{
+				using(var key = AppInfo.OpenAppRootKey())
+					key.DeleteValue("StillPreview");
+			}
+
+			var preview = new FakeCamera().Show(worker, Filled(20, 20, Color.Blue));
+
+			Assert.Equal(new Size(30, 40), preview.Size);
+			Assert.Equal(Color.Red.ToArgb(), preview.GetPixel(5, 5).ToArgb());
+		}
+
+		[Fact]
+		public void RotationTurnsBothWaysAndResets()
+		{
+			var rotation = new RotateProcessor<object>();
+			rotation.RotateLeft();
+			Assert.Equal(Rotation.Rotate270, rotation.RotateFlip);
+			rotation.RotateRight();
+			rotation.RotateRight();
+			Assert.Equal(Rotation.Rotate90, rotation.RotateFlip);
+			rotation.ResetRotation();
+			Assert.Equal(Rotation.None, rotation.RotateFlip);
+		}
+
+		[Fact]
+		public void TheFaceFrameIsDrawnOnAPortrait()
+		{
+			var detector = new FaceDetector<object>();
+			var worker = new Worker<object, object>();
+			worker.AddProcessor(detector);
+			var portrait = new Bitmap(Path.Combine(Photos.Folder, "astronaut.png"));
+
+			var preview = new FakeCamera().Show(worker, portrait);
+
+			var face = detector.Result.Face;
+			Assert.InRange(face.X + face.Width / 2, 180, 270);
+			Assert.Equal(Color.Yellow.ToArgb(), preview.GetPixel(face.X + face.Width / 2, face.Y).ToArgb());
+			Assert.NotEqual(portrait.GetPixel(face.X + face.Width / 2, face.Y), preview.GetPixel(face.X + face.Width / 2, face.Y));
+		}
+
+		[Fact]
+		public void TheDemoTextGoesOnCapturedShotsOnly()
+		{
+			var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Settings.ImageFolder = folder;
+			Settings.EnableImageProcessing = false;
+			var worker = new Worker<object, object>();
+			worker.AddProcessor(new DemoTextProcessor<object> { Mode = ProcessorMode.Full, Text = "DEMO DEMO DEMO" });
+
+			var preview = new FakeCamera().Show(worker, Filled(200, 100, Color.Black));
+			var shot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+			Filled(200, 100, Color.Black).Save(shot, ImageFormat.Png);
+			worker.ProcessCaptured(shot, ApplicationMode.File, new FakeForm());
+
+			Assert.Equal(Color.Black.ToArgb(), preview.GetPixel(100, 50).ToArgb());
+			using(var saved = new Bitmap(Directory.GetFiles(folder)[0]))
+				Assert.True(Brightest(saved) > 100);
+		}
+
+		private static int Brightest(Bitmap image)
+		{
+			var result = 0;
+			for(int x = 0; x < image.Width; x++)
+				result = System.Math.Max(result, image.GetPixel(x, image.Height / 2).R);
+			return result;
+		}
+
+		[Fact]
+		public void ZebraMarksUnderAndOverExposedAreasOnlyWhenOn()
+		{
+			var zebra = new ExposureControlProcessor<object> { Mode = ProcessorMode.Preview, IsEnabled = false };
+			var worker = new Worker<object, object>();
+			worker.AddProcessor(zebra);
+			var frame = Filled(40, 20, Color.Black);
+			using(var graphics = Graphics.FromImage(frame))
+				graphics.FillRectangle(Brushes.White, 20, 0, 20, 20);
+
+			var off = new FakeCamera().Show(worker, frame);
+			zebra.IsEnabled = true;
+			var on = new FakeCamera().Show(worker, frame);
+
+			Assert.Equal(Color.Black.ToArgb(), off.GetPixel(0, 0).ToArgb());
+			Assert.Equal(Settings.ZebraUnderExpositionColor.ToArgb(), on.GetPixel(0, 0).ToArgb());
+			Assert.Equal(Settings.ZebraOverExpositionColor.ToArgb(), on.GetPixel(24, 0).ToArgb());
+			Assert.Equal(Color.Black.ToArgb(), on.GetPixel(4, 0).ToArgb());
+		}
+
+		[Fact]
+		public void BackgroundCorrectionRunsWhenItsSettingsEnableIt()
+		{
+			var correction = new BackgroundCorrectionProcessor<object> { CorrectionPreset = CorrectionPreset.FindByName("Middle") };
+			correction.Mode |= ProcessorMode.Preview;
+			var worker = new Worker<object, object>();
+			worker.AddProcessor(correction);
+			var grey = Color.FromArgb(180, 180, 180);
+
+			var off = new FakeCamera().Show(worker, Filled(20, 20, grey));
+			correction.IsEnabled = true;
+			var on = new FakeCamera().Show(worker, Filled(20, 20, grey));
+
+			Assert.Equal(grey.ToArgb(), off.GetPixel(0, 0).ToArgb());
+			Assert.True(on.GetPixel(0, 0).R >= 250);
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Drawing;
+using Mars.Common.Interfaces;
+using Mars.quariVia.Core.Interfaces;
+using Mars.quariVia.Core.Processors;
+
+namespace Mars.Tests.Core
+{
+	/// <summary>A camera whose frames the test hands in.</summary>
+	internal sealed class FakeCamera : ICamera<object, object>
+	{
+		public bool IsRunning { get { return true; } }
+		public bool Paused { get; set; }
+		public event NewFrameEventHandler<object, object> NewFrame;
+		public event PlayingStartedEventHandler<object, object> PlayingStarted;
+		public event PlayingFinishedEventHandler<object, object> PlayingFinished;
+		public void Init(object info) { }
+		public void Start() { }
+		public void Stop() { }
+		public void Dispose() { }
+
+		/// <summary>Sends the frame through the worker and returns a copy of the preview it hands on.</summary>
+		public Bitmap Show(Worker<object, object> worker, Bitmap frame)
+		{
+			Bitmap result = null;
+			NewResultEventHandler<object> handler = (preview, info) => result = new Bitmap(preview);
+			worker.NewResult += handler;
+			worker.SetCamera(this);
+			NewFrame(this, frame, null);
+			worker.NewResult -= handler;
+			return result;
+		}
+	}
+
+	internal sealed class FakeForm : IMainForm
+	{
+		public IntPtr Handle { get { return IntPtr.Zero; } }
+		public string StatusText { get; private set; }
+		public void SetStatusText(string text) { StatusText = text; }
+	}
+
+	/// <summary>Tests that change the Core settings put the defaults back afterwards.</summary>
+	public abstract class CoreSettingsTest : IDisposable
+	{
+		protected static readonly Mars.quariVia.Core.Properties.Settings Settings = Mars.quariVia.Core.Properties.Settings.Default;
+
+		protected CoreSettingsTest()
+		{
+			Dispose();
+		}
+
+		public void Dispose()
+		{
+			Settings.Reset();
+			Settings.Save();
+		}
+
+		internal static Bitmap Filled(int width, int height, Color color)
+		{
+			var bitmap = new Bitmap(width, height);
+			using(var graphics = Graphics.FromImage(bitmap))
+				graphics.Clear(color);
+			return bitmap;
+		}
+	}
+}
