@@ -1006,7 +1006,7 @@ namespace Mars.quariVia.SLR.Gui
                 // the camera exposes it.
                 CameraProperty driveMode;
                 if (camera.TryGetProperty(CameraPropertyName.DriveMode, out driveMode))
-                    driveMode.Value = DriveMode.Single;
+                    driveMode.Value = DriveMode.Mode_SingleCapture;
 
                 CameraProperty iso;
                 if (camera.TryGetProperty(CameraPropertyName.Iso, out iso))
@@ -1168,7 +1168,7 @@ namespace Mars.quariVia.SLR.Gui
         {
             switch (stateEvent)
             {
-                case StateEvent.Shutdown:
+                case StateEvent.CameraHasShutDown:
                 case StateEvent.DeviceRemovedEx:
                     DisposeCamera();
                     break;
@@ -1582,7 +1582,7 @@ namespace Mars.quariVia.SLR.Gui
 
             try
             {
-                if (camera.AfMode == AfMode.LiveMF)
+                if (camera.AfMode == AfMode.Manual_Focus)
                 {
                     DisposeCamera();
 
@@ -1599,7 +1599,7 @@ namespace Mars.quariVia.SLR.Gui
                 }
                 else
                 {
-                    bool isAutoFocus = camera.AfMode != AfMode.LiveMF;
+                    bool isAutoFocus = camera.AfMode != AfMode.Manual_Focus;
                     if (!btnCaptureFile.Enabled)
                         isAutoFocus = false;
 
@@ -1681,7 +1681,7 @@ namespace Mars.quariVia.SLR.Gui
         {
             try
             {
-                if (camera.AfMode != AfMode.LiveMF)
+                if (camera.AfMode != AfMode.Manual_Focus)
                     camera.UpdateAeAf();
             }
             catch

@@ -9,8 +9,6 @@ using Mars.Common.Logging;
 
 namespace Mars.quariVia.SLR.Gui.Controls
 {
-    using Mars.quariVia.Common.Gui.Controls;
-
     public partial class CameraSettingsControl : UserControl
     {
         const string colorTempTextFmt = "{0} K";
@@ -93,8 +91,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
             {
                 // After the camera stops, the handler is removed and the camera-dependent controls
                 // are disabled. SetCamera enables all of them again except cbDriveMode.
-                case StateEvent.Shutdown:
-                case StateEvent.Died:
+                case StateEvent.CameraHasShutDown:
+                case StateEvent.DeviceRemovedEx:
                     if (camera != null)
                     {
                         camera.StateChanged -= CameraOnStateChanged;

@@ -383,7 +383,7 @@ namespace Mars.quariVia.SLR.Gui.Controls
             this.cbIsoSensivity.AccessibleName = null;
             resources.ApplyResources(this.cbIsoSensivity, "cbIsoSensivity");
             this.cbIsoSensivity.BackgroundImage = null;
-            this.cbIsoSensivity.CameraPropertyName = Mars.quariVia.SLR.CameraPropertyName.ISO;
+            this.cbIsoSensivity.CameraPropertyName = Mars.quariVia.SLR.CameraPropertyName.Iso;
             this.cbIsoSensivity.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbIsoSensivity.Font = null;
             this.cbIsoSensivity.FormattingEnabled = true;
@@ -411,7 +411,7 @@ namespace Mars.quariVia.SLR.Gui.Controls
             this.cbImageQuality.AccessibleName = null;
             resources.ApplyResources(this.cbImageQuality, "cbImageQuality");
             this.cbImageQuality.BackgroundImage = null;
-            this.cbImageQuality.CameraPropertyName = Mars.quariVia.SLR.CameraPropertyName.JpegQuality;
+            this.cbImageQuality.CameraPropertyName = Mars.quariVia.SLR.CameraPropertyName.ImageQuality;
             this.cbImageQuality.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbImageQuality.Font = null;
             this.cbImageQuality.FormattingEnabled = true;

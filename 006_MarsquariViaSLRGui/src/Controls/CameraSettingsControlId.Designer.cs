@@ -3,7 +3,6 @@ namespace Mars.quariVia.SLR.Gui.Controls
 	using System;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using eMotion;
 	using Mars.quariVia.SLR.Controls;
 	using Mars.quariVia.SLR.Gui.Properties;
 	
@@ -92,7 +91,7 @@ namespace Mars.quariVia.SLR.Gui.Controls
 			if (prop == null)
 				return;
 			AfMode mode = (AfMode)prop.Value;
-			if (mode != AfMode.Manual)
+			if (mode != AfMode.Manual_Focus)
 				c.Text = Mars.quariVia.SLR.Gui.Properties.Resources.AfModeAuto;
 		}
 		
