@@ -1,4 +1,4 @@
-namespace Mars.quariVia.Core
+namespace Mars.quariVia
 {
 	/// <summary>What the main window is doing, and where a shot goes.</summary>
 	public enum ApplicationMode

@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
-using ImageProcessor;
+using ImageProcessorModule;
 
 using BackgroundCorrection;
 using Mars.Common;
@@ -215,7 +215,7 @@ namespace Mars.quariVia.SLR.Gui
                 return true;
 
             if (ProtectionStatus.GuardantKey != null)
-                GuardantCheck.HandleStrict();
+                ActivationCheck.Handle();
 
             // The requested mode is stored here because the completion callback arrives
             // asynchronously and reads it to decide how the shot is saved.

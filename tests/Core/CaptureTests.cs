@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using ImageProcessorModule;
+using Mars.quariVia;
 using Mars.quariVia.Core;
 using Mars.quariVia.Core.Controls;
 using Mars.quariVia.Core.Processors;

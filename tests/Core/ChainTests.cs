@@ -3,6 +3,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using BackgroundCorrection;
 using Mars.Common;
+using Mars.quariVia;
 using Mars.quariVia.Core;
 using Mars.quariVia.Core.Processors;
 using Mars.Tests.Processing;

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Mars.Common;
+using Mars.quariVia;
 using Mars.quariVia.Core;
 using Mars.quariVia.Core.Processors;
 using Mars.Tests.Core;

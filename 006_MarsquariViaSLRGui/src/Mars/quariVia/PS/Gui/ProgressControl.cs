@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Mars.quariVia.PS.Gui.Controls;
+using Mars.quariVia.SLR.Gui.Controls;
 
 namespace Mars.quariVia.PS.Gui
 {
