@@ -20,7 +20,11 @@ namespace Mars.Tests.BackgroundCorrection
 		[Fact]
 		public void FirstUseStoresTheDefaultPresetsInTheUserSettings()
 		{
-			CorrectionPreset.FindByName("Low");
+			// What the first use of CorrectionPreset runs, on a store without presets.
+			Settings.Default.Presets = null;
+			Settings.Default.Save();
+
+			CorrectionPreset.Initialize();
 
 			Settings.Default.Reload();
 			Assert.NotNull(Settings.Default.Presets);

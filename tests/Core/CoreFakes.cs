@@ -1,5 +1,8 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
+using Mars.Common.Controls;
+using Mars.quariVia;
 using Mars.Common.Interfaces;
 using Mars.quariVia.Core.Interfaces;
 using Mars.quariVia.Core.Processors;
@@ -32,11 +35,27 @@ namespace Mars.Tests.Core
 		}
 	}
 
-	internal sealed class FakeForm : IMainForm
+	/// <summary>A main window that only records what the chain tells it.</summary>
+	internal sealed class FakeForm : Form, IMainForm
 	{
-		public IntPtr Handle { get { return IntPtr.Zero; } }
+		public event EventHandler FormActivated = delegate { };
+		public event Action<Bitmap> LiveViewUpdated = delegate { };
+		public bool IsCameraConnected => false;
+		public bool IsCaptureToTwainEnabled => false;
+		public bool IsCaptureToFileEnabled => false;
+		public bool IsUpdateAeAfEnabled => false;
+		public Size LastPreviewFrameSize => Size.Empty;
+		public Size LiveViewSize => Size.Empty;
+		public IMainFormSettings Settings => null;
+		public ToolStripItem GridMenuItem => null;
+		public ToolStripItem CrossHairMenuItem => null;
 		public string StatusText { get; private set; }
 		public void SetStatusText(string text) { StatusText = text; }
+		public bool CheckPassword() => true;
+		public bool CaptureImage(ApplicationMode mode) => true;
+		public void UpdateAeAf() { }
+		public void SetOverlay(DrawOverlay overlay) { }
+		public void ApplyBackgroundProcessingSettings() { }
 	}
 
 	/// <summary>Tests that change the Core settings put the defaults back afterwards.</summary>
