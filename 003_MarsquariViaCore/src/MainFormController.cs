@@ -130,7 +130,7 @@ namespace Mars.quariVia.Core
 			listener.CaptureToTwain += (s, e) => OnWindowThread(() =>
 			{
 				if(form.IsCaptureToTwainEnabled)
-					CaptureImage(ApplicationMode.Twain);
+					CaptureImage(ApplicationMode.TwainCapture);
 			});
 			listener.CaptureToFile += (s, e) => OnWindowThread(() =>
 			{

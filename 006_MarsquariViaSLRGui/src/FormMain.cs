@@ -76,7 +76,7 @@ namespace Mars.quariVia.SLR.Gui
 
         private bool IsTwainMode
         {
-            get { return appMode == ApplicationMode.Twain; }
+            get { return appMode == ApplicationMode.TwainCapture; }
         }
 
         public event Action<Bitmap> LiveViewUpdated = _ => { };
@@ -281,10 +281,10 @@ namespace Mars.quariVia.SLR.Gui
                     ApplicationMode appModeForSave = captureMode;
                     // In TWAIN mode, a shot triggered from the camera body is saved as TWAIN
                     // regardless of the button mode stored in captureMode.
-                    if (appMode == ApplicationMode.Twain)
+                    if (appMode == ApplicationMode.TwainCapture)
                     {
                         if (capturedFromCamera)
-                            appModeForSave = ApplicationMode.Twain;
+                            appModeForSave = ApplicationMode.TwainCapture;
                     }
 
                     bool codeSheetFound = worker.ProcessCaptured(fileName, appModeForSave, this);
@@ -351,11 +351,11 @@ namespace Mars.quariVia.SLR.Gui
             appMode = newMode;
 
             // TWAIN capture is enabled only in TWAIN mode
-            btnCaptureTWAIN.Enabled = appMode == ApplicationMode.Twain && camera != null && camera.IsRunning;
-            mnuCameraCaptureToTWAIN.Enabled = appMode == ApplicationMode.Twain && camera != null && camera.IsRunning;
+            btnCaptureTWAIN.Enabled = appMode == ApplicationMode.TwainCapture && camera != null && camera.IsRunning;
+            mnuCameraCaptureToTWAIN.Enabled = appMode == ApplicationMode.TwainCapture && camera != null && camera.IsRunning;
 
             // A session started as a TWAIN source closes as soon as it is switched to file mode.
-            if (startedMode == ApplicationMode.Twain && appMode == ApplicationMode.File)
+            if (startedMode == ApplicationMode.TwainCapture && appMode == ApplicationMode.File)
                 Close();
         }
 
@@ -378,7 +378,7 @@ namespace Mars.quariVia.SLR.Gui
             bool enableAfOn = camera != null && camera.IsRunning && camera.IsAeModeWithLiveView;
 
             btnCameraSettings.Enabled = enable;
-            btnCaptureTWAIN.Enabled = enable && appMode == ApplicationMode.Twain;
+            btnCaptureTWAIN.Enabled = enable && appMode == ApplicationMode.TwainCapture;
             btnCaptureFile.Enabled = enable;
             btnUpdateAeAf.Enabled = enable;
             btnRotateLeft.Enabled = enable && enableAfOn;
@@ -394,7 +394,7 @@ namespace Mars.quariVia.SLR.Gui
             mnuRotateRight.Enabled = btnRotateLeft.Enabled;
             mnuRotationReset.Enabled = btnRotateLeft.Enabled;
 
-            mnuCameraCaptureToTWAIN.Enabled = enable && appMode == ApplicationMode.Twain;
+            mnuCameraCaptureToTWAIN.Enabled = enable && appMode == ApplicationMode.TwainCapture;
 
             mnuPopUpBuiltInFlash.Enabled = mnuCameraBodyControl.Checked && mnuCameraBodyControl.Enabled;
 
@@ -425,8 +425,8 @@ namespace Mars.quariVia.SLR.Gui
 
         public void SetTWAINStartedMode()
         {
-            startedMode = ApplicationMode.Twain;
-            appMode = ApplicationMode.Twain;
+            startedMode = ApplicationMode.TwainCapture;
+            appMode = ApplicationMode.TwainCapture;
         }
 
         #endregion
@@ -1090,7 +1090,7 @@ namespace Mars.quariVia.SLR.Gui
 
             for (int i = 0; i < levels.Length; i++)
             {
-                if (level < levels[i])
+                if (level < levels[i] || i == levels.Length - 1)
                 {
                     from = levels[i - 1];
                     to = levels[i];

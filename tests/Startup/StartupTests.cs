@@ -89,12 +89,12 @@ namespace Mars.Tests.Startup
 				{
 					Assert.True(opened.Wait(10000));
 					Assert.True(foreground.Wait(10000));
-					Assert.True(worker.ProcessCaptured(shot, ApplicationMode.Twain, new FakeForm()));
+					Assert.True(worker.ProcessCaptured(shot, ApplicationMode.TwainCapture, new FakeForm()));
 					Assert.True(closed.Wait(10000));
 					using(var image = System.Drawing.Image.FromFile(Directory.GetFiles(received).Single()))
 						Assert.Equal(new System.Drawing.Size(64, 48), image.Size);
 					// The source is closed: a capture now reaches no client.
-					Assert.False(worker.ProcessCaptured(shot, ApplicationMode.Twain, new FakeForm()));
+					Assert.False(worker.ProcessCaptured(shot, ApplicationMode.TwainCapture, new FakeForm()));
 
 					UnmanagedUtilities.NotifyDSClose();
 					Assert.True(client.WaitForExit(10000));

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace Mars.quariVia.Core.Processors
 {
-	/// <summary>Writes Text across the image, as the demo mode marks its shots.</summary>
+	/// <summary>Writes Text in rows across the image, as the demo mode marks its shots.</summary>
 	public class DemoTextProcessor<TImageInfo> : BaseProcessor<TImageInfo>
 	{
 		public string Text { get; set; }
@@ -21,10 +21,14 @@ namespace Mars.quariVia.Core.Processors
 					using(var brush = new SolidBrush(Color.FromArgb(160, Color.White)))
 					using(var shadow = new SolidBrush(Color.FromArgb(160, Color.Black)))
 					{
+						// Rows down the whole image, so that any crop of it keeps the text.
 						var size = graphics.MeasureString(Text, font, image.Width);
-						var area = new RectangleF((image.Width - size.Width) / 2, (image.Height - size.Height) / 2, size.Width + 1, size.Height + 1);
-						graphics.DrawString(Text, font, shadow, new RectangleF(area.X + 2, area.Y + 2, area.Width, area.Height));
-						graphics.DrawString(Text, font, brush, area);
+						for(var y = size.Height; y < image.Height; y += size.Height * 3)
+						{
+							var area = new RectangleF((image.Width - size.Width) / 2, y, size.Width + 1, size.Height + 1);
+							graphics.DrawString(Text, font, shadow, new RectangleF(area.X + 2, area.Y + 2, area.Width, area.Height));
+							graphics.DrawString(Text, font, brush, area);
+						}
 					}
 					return image;
 				});
