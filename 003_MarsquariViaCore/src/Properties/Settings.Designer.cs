@@ -408,5 +408,21 @@ namespace Mars.quariVia.Core.Properties {
                 this["SecondaryViewVisible"] = value;
             }
         }
+        
+        /// <summary>
+        /// The update description that stands in for the maker's update server: an XML file
+        /// (absolute, or relative to the program's folder).
+        /// </summary>
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("update.xml")]
+        public string UpdateLocalXmlFile {
+            get {
+                return ((string)(this["UpdateLocalXmlFile"]));
+            }
+            set {
+                this["UpdateLocalXmlFile"] = value;
+            }
+        }
     }
 }

@@ -7,8 +7,8 @@ using Mars.Common.Logging;
 namespace Mars.Common.Exeptions
 {
 	/// <summary>
-	/// Catches what nothing else caught, on the UI thread and on any other, and logs it with the
-	/// files an error report attaches.
+	/// Catches what nothing else caught, on the UI thread and on any other, logs it and shows the
+	/// error report with the files added by AddReportFile.
 	/// </summary>
 	public static class UnhandledExceptionsHandler
 	{
@@ -39,17 +39,19 @@ namespace Mars.Common.Exeptions
 
 		private static void OnThreadException(object sender, ThreadExceptionEventArgs e)
 		{
-			Handle(e.Exception);
+			Handle(e.Exception, false);
 		}
 
 		private static void OnUnhandledException(object sender, UnhandledExceptionEventArgs e)
 		{
-			Handle(e.ExceptionObject as Exception);
+			Handle(e.ExceptionObject as Exception, e.IsTerminating);
 		}
 
-		private static void Handle(Exception exception)
+		private static void Handle(Exception exception, bool fatal)
 		{
 			Log.Error(string.Format("Unhandled exception: {0}{1}Report files: {2}", exception, Environment.NewLine, string.Join(", ", reportFiles)));
+			using(var dialog = new ErrorReportDialog(new ErrorReport(AppInfo.ProductName, exception, reportFiles, null, fatal)))
+				dialog.ShowDialog();
 		}
 	}
 }
