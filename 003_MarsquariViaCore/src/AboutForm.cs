@@ -76,7 +76,7 @@ namespace Mars.quariVia.Core
 			this.Name = "AboutForm";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterScreen;
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -157,7 +157,7 @@ namespace Mars.quariVia.Core
 			this.Name = "FormPassword";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterScreen;
 			this.ResumeLayout(false);
 			this.PerformLayout();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -9,27 +10,31 @@ namespace Mars.Tests.Dialogs
 	{
 		/// <summary>
 		/// Runs open (which shows a modal window) and answers each window that opens with
-		/// answer; returns how many were answered.
+		/// answer (a message box too); returns how many were answered.
 		/// </summary>
 		public static int Answer(Action open, Action<Form> answer)
 		{
-			int answered = 0;
+			var answered = new HashSet<Form>();
 			using(var timer = new Timer { Interval = 100 })
 			{
-				Form last = null;
+				int ticks = 0;
 				timer.Tick += (s, e) =>
 				{
 					var form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-					if(form == null || form == last)
+					if(form == null)
 						return;
-					last = form;
-					answered++;
-					answer(form);
+					if(answered.Add(form))
+					{
+						ticks = 0;
+						form.BeginInvoke(new Action(() => answer(form)));
+					}
+					else if(++ticks > 50)
+						form.Close(); // left open by the answer: the test fails rather than hangs
 				};
 				timer.Start();
 				open();
 			}
-			return answered;
+			return answered.Count;
 		}
 
 		public static T Find<T>(Control parent, string name) where T : Control

@@ -7,6 +7,7 @@ using Mars.quariVia.Core;
 using Mars.quariVia.Core.Options;
 using Mars.Tests.Core;
 using Xunit;
+using VoiceSettings = Mars.quariVia.Voice.Settings;
 using static Mars.Tests.Dialogs.Modal;
 
 namespace Mars.Tests.Dialogs
@@ -81,9 +82,29 @@ namespace Mars.Tests.Dialogs
 		public void APageAskedForGetsATabOnlyWhenItHasSettings()
 		{
 			using(var form = new OptionsForm(MainPages))
-				Assert.Equal(new[] { "Files", "Image", "General" }, Find<TabControl>(form, "tabs").TabPages.Cast<TabPage>().Select(p => p.Text));
+				Assert.Equal(new[] { "Files", "Image", "General", "Voice", "Security" }, Find<TabControl>(form, "tabs").TabPages.Cast<TabPage>().Select(p => p.Text));
 			using(var form = new OptionsForm(OptionPage.Generic | OptionPage.Connectivity))
 				Assert.Equal(new[] { "General" }, Find<TabControl>(form, "tabs").TabPages.Cast<TabPage>().Select(p => p.Text));
+		}
+
+		[Fact]
+		public void SecurityResetsEverySettingOnceConfirmed()
+		{
+			Settings.ImagePrefix = "changed";
+			Settings.Save();
+			VoiceSettings.Default.VoiceInformantEnabled = false;
+			Assert.Equal(DialogResult.OK, Show(form =>
+			{
+				if(!(form is OptionsForm))
+				{
+					form.DialogResult = DialogResult.OK;
+					return;
+				}
+				Find<TabControl>(form, "tabs").SelectedTab = Find<TabPage>(form, "tabSecurity");
+				Click(form, "btnReset");
+			}));
+			Assert.Equal(string.Empty, Settings.ImagePrefix);
+			Assert.True(VoiceSettings.Default.VoiceInformantEnabled);
 		}
 	}
 }

@@ -5,15 +5,19 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
 using Mars.Common;
+using Mars.quariVia.Voice;
 
 using Settings = Mars.quariVia.Core.Properties.Settings;
+using VoiceSettings = Mars.quariVia.Voice.Settings;
 using Resources = Mars.quariVia.Core.Properties.Resources;
 
 namespace Mars.quariVia.Core.Options
 {
 	/// <summary>
 	/// The program's options, a tab for each page asked for that has settings. OK checks and saves
-	/// them (in force at once), Cancel leaves the settings as they were.
+	/// them (in force at once), Cancel leaves the settings as they were; the voice commands of
+	/// VoiceOptionsControl take effect and are saved as they change, the way that control binds
+	/// them.
 	/// </summary>
 	public class OptionsForm : Form
 	{
@@ -48,6 +52,11 @@ namespace Mars.quariVia.Core.Options
 		private ComboBox cmbLanguage;
 		private CheckBox chkHideToTray;
 		private CheckBox chkCloseOnCapture;
+		private TabPage tabVoice;
+		private VoiceOptionsControl voiceOptions;
+		private CheckBox chkVoiceInformantEnabled;
+		private TabPage tabSecurity;
+		private Button btnReset;
 		private Button btnOk;
 		private Button btnCancel;
 
@@ -61,6 +70,10 @@ namespace Mars.quariVia.Core.Options
 				tabs.TabPages.Remove(tabImage);
 			if (!Has(OptionPage.Generic))
 				tabs.TabPages.Remove(tabGeneral);
+			if (!Has(OptionPage.Voice))
+				tabs.TabPages.Remove(tabVoice);
+			if (!Has(OptionPage.Security))
+				tabs.TabPages.Remove(tabSecurity);
 			LoadSettings();
 		}
 
@@ -98,6 +111,7 @@ namespace Mars.quariVia.Core.Options
 			cmbLanguage.SelectedItem = Languages.List.FirstOrDefault(l => string.Equals(l.Id, settings.Language, StringComparison.OrdinalIgnoreCase)) ?? Languages.SelectedLanguage;
 			chkHideToTray.Checked = settings.HideToTray;
 			chkCloseOnCapture.Checked = settings.CloseOnCapture;
+			chkVoiceInformantEnabled.Checked = VoiceSettings.Default.VoiceInformantEnabled;
 			UpdateEnabled(this, EventArgs.Empty);
 		}
 
@@ -162,6 +176,12 @@ namespace Mars.quariVia.Core.Options
 				settings.HideToTray = chkHideToTray.Checked;
 				settings.CloseOnCapture = chkCloseOnCapture.Checked;
 			}
+			if (Has(OptionPage.Voice))
+			{
+				VoiceSettings.Default.VoiceInformantEnabled = chkVoiceInformantEnabled.Checked;
+				Informant.Enabled = chkVoiceInformantEnabled.Checked;
+				VoiceSettings.Default.Save();
+			}
 			settings.Save();
 		}
 
@@ -175,6 +195,18 @@ namespace Mars.quariVia.Core.Options
 				return;
 			}
 			SaveSettings();
+			DialogResult = DialogResult.OK;
+		}
+
+		/// <summary>
+		/// Puts every setting of the program back to its default, once confirmed, and closes.
+		/// </summary>
+		private void BtnResetClick(object sender, EventArgs e)
+		{
+			if (MessageBox.Show(this, Resources.Options_ResetDefault, Resources.Common_Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK)
+				return;
+			ResetOptions.Reset(new[] { ResetOptions.Switch }, null);
+			Informant.Enabled = VoiceSettings.Default.VoiceInformantEnabled;
 			DialogResult = DialogResult.OK;
 		}
 
@@ -310,6 +342,20 @@ namespace Mars.quariVia.Core.Options
 			this.tabGeneral.Controls.Add(this.cmbLanguage);
 			this.chkHideToTray = AddCheckBox(this.tabGeneral, "chkHideToTray", "Hide to the notification area when the window is closed", 10, 48);
 			this.chkCloseOnCapture = AddCheckBox(this.tabGeneral, "chkCloseOnCapture", "Close the window after a capture to TWAIN", 10, 74);
+			// 
+			// tabVoice
+			// 
+			this.tabVoice = AddPage(this.tabs, "tabVoice", "Voice");
+			this.voiceOptions = new VoiceOptionsControl { Name = "voiceOptions", Location = new Point(3, 3) };
+			this.tabVoice.Controls.Add(this.voiceOptions);
+			this.chkVoiceInformantEnabled = AddCheckBox(this.tabVoice, "chkVoiceInformantEnabled", "Count down aloud before each capture", 14, 300);
+			// 
+			// tabSecurity
+			// 
+			this.tabSecurity = AddPage(this.tabs, "tabSecurity", "Security");
+			this.btnReset = new Button { Name = "btnReset", Location = new Point(10, 12), Size = new Size(220, 25), Text = Resources.Option_Reset };
+			this.btnReset.Click += new System.EventHandler(this.BtnResetClick);
+			this.tabSecurity.Controls.Add(this.btnReset);
 			// 
 			// btnOk
 			// 

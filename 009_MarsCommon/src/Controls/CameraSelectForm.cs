@@ -115,7 +115,7 @@ namespace Mars.Common.Controls
 			this.Name = "CameraSelectForm";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
-			this.StartPosition = FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "Select camera";
 			this.ResumeLayout(false);
 			this.PerformLayout();
