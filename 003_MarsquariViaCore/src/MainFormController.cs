@@ -117,8 +117,10 @@ namespace Mars.quariVia.Core
 			SecondaryViewStateChanged(false);
 		}
 
+		/// <summary>The update check; at start-up it speaks only when an update is there.</summary>
 		public void CheckUpdate(bool atStartup)
 		{
+			UpdateChecker.Check(form, atStartup);
 		}
 
 		/// <summary>The voice commands act on the window when its matching button is enabled.</summary>

@@ -89,8 +89,9 @@ namespace Mars.Tests.Core
 		private static int Brightest(Bitmap image)
 		{
 			var result = 0;
-			for(int x = 0; x < image.Width; x++)
-				result = System.Math.Max(result, image.GetPixel(x, image.Height / 2).R);
+			for(int y = 0; y < image.Height; y++)
+				for(int x = 0; x < image.Width; x++)
+					result = System.Math.Max(result, image.GetPixel(x, y).R);
 			return result;
 		}
 
