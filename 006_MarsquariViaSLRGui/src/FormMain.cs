@@ -1317,8 +1317,9 @@ namespace Mars.quariVia.SLR.Gui
         }
 
         /// <summary>
-        /// Processors run in the order they are added: still preview, rotation, faces, optional
-        /// demo text, zoom, exposure. Rotation is restored before zoom copies it, so the two agree.
+        /// Processors run in the order they are added: still preview, rotation, background
+        /// correction, faces, optional demo text, zoom, exposure. Rotation is restored before zoom
+        /// copies it, so the two agree.
         /// </summary>
         private void ConfigureWorker()
         {
@@ -1328,6 +1329,9 @@ namespace Mars.quariVia.SLR.Gui
 
             rotateProcessor.Mode = ProcessorMode.Preview | ProcessorMode.Frame;
             worker.AddProcessor(rotateProcessor);
+
+            ApplyBackgroundProcessingSettings();
+            worker.AddProcessor(backgroundCorrectionProcessor);
 
             SetDetectorOptions();
             worker.AddProcessor(faceDetector);

@@ -309,5 +309,29 @@ namespace Mars.Tests.Gui
 			window.On(() => window.Field<ToolStripMenuItem>("mnuAdmin").HideDropDown());
 			Mars.Common.LockData.Password = Mars.Common.Tools.CryptServices.Encrypt("");
 		}
+
+		private float CornerBrightness()
+		{
+			using(var frame = window.On(() => new Bitmap(Surface.Image)))
+				return frame.GetPixel(2, 2).GetBrightness();
+		}
+
+		[Fact]
+		public void TheBackgroundCorrectionSettingsReachTheLiveView()
+		{
+			var settings = global::BackgroundCorrection.Properties.Settings.Default;
+			var before = CornerBrightness();
+			try
+			{
+				settings.Enabled = settings.ProcessPreview = true;
+				window.On(() => window.Form.ApplyBackgroundProcessingSettings());
+				MainWindow.Until(() => CornerBrightness() > before + 0.2);
+			}
+			finally
+			{
+				settings.Enabled = settings.ProcessPreview = false;
+				window.On(() => window.Form.ApplyBackgroundProcessingSettings());
+			}
+		}
 	}
 }
