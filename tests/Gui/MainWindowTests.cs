@@ -37,7 +37,7 @@ namespace Mars.Tests.Gui
 
 			var face = detector.Result.Face;
 			Assert.InRange(face.X + face.Width / 2, 180, 270);
-			using(var frame = window.On(() => new Bitmap(Surface.Image)))
+			using(var frame = Frame())
 				Assert.Equal(Color.Yellow.ToArgb(), frame.GetPixel(face.X + face.Width / 2, face.Y).ToArgb());
 			Assert.Contains("Stand-in SLR", window.On(() => window.Field<ToolStripStatusLabel>("txtStatusbar").Text));
 		}
@@ -310,9 +310,17 @@ namespace Mars.Tests.Gui
 			Mars.Common.LockData.Password = Mars.Common.Tools.CryptServices.Encrypt("");
 		}
 
+		/// <summary>A copy of the frame the live view shows, once it shows one.</summary>
+		private Bitmap Frame()
+		{
+			Bitmap frame = null;
+			MainWindow.Until(() => (frame = window.On(() => Surface.Image == null ? null : new Bitmap(Surface.Image))) != null);
+			return frame;
+		}
+
 		private float CornerBrightness()
 		{
-			using(var frame = window.On(() => new Bitmap(Surface.Image)))
+			using(var frame = Frame())
 				return frame.GetPixel(2, 2).GetBrightness();
 		}
 
