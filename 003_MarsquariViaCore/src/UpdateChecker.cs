@@ -43,16 +43,15 @@ namespace Mars.quariVia.Core
 				XElement root = XDocument.Load(location).Root;
 				Version latest;
 				DownloadLocation = (string)root.Element("download");
-				Description = (string)root.Element("description") ?? string.Empty;
+				var description = (string)root.Element("description") ?? string.Empty;
 				if (root.Name != "update" || !Version.TryParse((string)root.Element("version"), out latest) || string.IsNullOrEmpty(DownloadLocation))
 				{
 					SetResult(UpdateStatus.LocalXmlFileInvalid, Properties.Resources.UpdateLocalXmlFileInvalid, location);
 					return;
 				}
 
-				LatestVersion = latest;
 				if (latest > Version.Parse(installedVersion))
-					SetResult(UpdateStatus.UpdatePresents, Properties.Resources.UpdatePresents, latest, Description.Trim());
+					SetResult(UpdateStatus.UpdatePresents, Properties.Resources.UpdatePresents, latest, description.Trim());
 				else
 					SetResult(UpdateStatus.LatestInstalled, Properties.Resources.UpdateLatestInstalled);
 			}
@@ -73,11 +72,7 @@ namespace Mars.quariVia.Core
 		/// </summary>
 		public string Message { get; private set; }
 
-		public Version LatestVersion { get; private set; }
-
-		public string DownloadLocation { get; private set; }
-
-		public string Description { get; private set; }
+		private string DownloadLocation { get; set; }
 
 		/// <summary>
 		/// Checks the description that the setting names against the running version. At start-up

@@ -34,10 +34,6 @@ namespace Mars.Common
 
 		public static string Version { get; private set; }
 
-		public static DeviceType DeviceType { get; private set; }
-
-		public static ProductType ProductType { get; private set; }
-
 		/// <summary>
 		/// The files attached to an error report (the application config, the user config, ...).
 		/// </summary>
@@ -51,8 +47,6 @@ namespace Mars.Common
 			appName = name;
 			ProductName = name;
 			Version = version;
-			DeviceType = deviceType;
-			ProductType = productType;
 			configFiles = reportFiles == null ? new string[0] : (string[])reportFiles.Clone();
 		}
 

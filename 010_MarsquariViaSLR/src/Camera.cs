@@ -315,10 +315,8 @@ namespace Mars.quariVia.SLR
 
 		private CameraProperty Find(string settingName)
 		{
-			foreach(var property in properties.Values)
-				if(property.Name.ToString() == settingName)
-					return property;
-			return null;
+			CameraPropertyName name;
+			return Enum.TryParse(settingName, out name) ? this[name] : null;
 		}
 
 		private void BodyOnSettingChanged(object sender, SettingEventArgs e)

@@ -102,11 +102,6 @@ namespace CameraBody
 
 		public bool OnMains { get; private set; }
 
-		public bool LiveViewOn
-		{
-			get { return liveView != null; }
-		}
-
 		public bool Zoomed { get; set; }
 
 		public bool DepthOfFieldPreview { get; set; }
@@ -118,16 +113,8 @@ namespace CameraBody
 		/// <summary>Lens focus position, from 0 (nearest) to 1000 (infinity).</summary>
 		public int FocusPosition { get; private set; }
 
-		/// <summary>True after a successful autofocus, until the lens is driven.</summary>
-		public bool Focused { get; private set; }
-
 		/// <summary>The colour last clicked for the custom white balance.</summary>
 		public Color WhiteReference { get; private set; }
-
-		public IEnumerable<BodySetting> Settings
-		{
-			get { return settings.Values; }
-		}
 
 		public Size LiveViewSize
 		{
@@ -290,14 +277,11 @@ namespace CameraBody
 		/// <summary>Drives the lens: speed -3 to -1 towards near, 1 to 3 towards infinity, in steps of 1, 10 or 100.</summary>
 		public void DriveLens(int speed)
 		{
-			if(speed == 0 || Math.Abs(speed) > 3)
-				throw new ArgumentOutOfRangeException("speed");
 			lock(syncRoot)
 			{
 				CheckConnected();
 				int step = (int)Math.Pow(10, Math.Abs(speed) - 1) * Math.Sign(speed);
 				FocusPosition = Math.Max(0, Math.Min(1000, FocusPosition + step));
-				Focused = false;
 			}
 		}
 
@@ -310,7 +294,6 @@ namespace CameraBody
 					throw new InvalidOperationException("The lens is at manual focus.");
 				if(liveView == null)
 					throw new InvalidOperationException("Autofocus needs live view.");
-				Focused = true;
 			}
 		}
 

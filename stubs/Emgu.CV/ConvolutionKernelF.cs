@@ -10,6 +10,6 @@ namespace Emgu.CV
 			Center = center;
 		}
 
-		public Point Center { get; set; }
+		public Point Center { get; private set; }
 	}
 }

@@ -9,7 +9,7 @@ using Emgu.CV.CvEnum;
 
 namespace Emgu.CV
 {
-	public partial class Image<TColor, TDepth> : IFilterImage
+	public partial class Image<TColor, TDepth>
 	{
 		// A bitmap keeps the pinned pixels alive for as long as it lives itself.
 		private static readonly ConditionalWeakTable<Bitmap, PinnedBuffer> bitmapPins = new ConditionalWeakTable<Bitmap, PinnedBuffer>();
@@ -89,7 +89,7 @@ namespace Emgu.CV
 		/// Correlates the region of interest with the kernel placed at its anchor, edges repeated,
 		/// and writes the rounded result into the region of interest of target.
 		/// </summary>
-		void IFilterImage.Filter2D(IFilterImage target, float[,] kernel, Point anchor)
+		void IPixelImage.Filter2D(IPixelImage target, float[,] kernel, Point anchor)
 		{
 			var area = ROI;
 			var source = Copy();
@@ -113,11 +113,6 @@ namespace Emgu.CV
 						destination.data[destination.Offset(targetArea.X + x, targetArea.Y + y) + c] = ColorSpace.Saturate(sum);
 					}
 		}
-	}
-
-	internal interface IFilterImage
-	{
-		void Filter2D(IFilterImage destination, float[,] kernel, Point anchor);
 	}
 
 	/// <summary>A pixel buffer pinned in place until nothing refers to it any more.</summary>

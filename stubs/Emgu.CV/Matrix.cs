@@ -16,15 +16,5 @@ namespace Emgu.CV
 		}
 
 		public TDepth[,] Data { get; private set; }
-
-		public int Rows
-		{
-			get { return Data.GetLength(0); }
-		}
-
-		public int Cols
-		{
-			get { return Data.GetLength(1); }
-		}
 	}
 }

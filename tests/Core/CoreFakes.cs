@@ -38,7 +38,6 @@ namespace Mars.Tests.Core
 	/// <summary>A main window that only records what the chain tells it.</summary>
 	internal sealed class FakeForm : Form, IMainForm
 	{
-		public event EventHandler FormActivated = delegate { };
 		public event Action<Bitmap> LiveViewUpdated = delegate { };
 		public bool IsCameraConnected => false;
 		public bool IsCaptureToTwainEnabled => false;

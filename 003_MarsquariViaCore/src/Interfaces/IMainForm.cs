@@ -9,8 +9,6 @@ namespace Mars.quariVia.Core.Interfaces
 	/// <summary>The main window as the processing chain and its controller see it.</summary>
 	public interface IMainForm : IWin32Window, ISynchronizeInvoke
 	{
-		event EventHandler FormActivated;
-
 		/// <summary>Raised with each frame the live view shows, and with each captured shot.</summary>
 		event Action<Bitmap> LiveViewUpdated;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using ImageProcessorModule;
 
 namespace Mars.quariVia.Core.Processors
@@ -38,9 +37,9 @@ namespace Mars.quariVia.Core.Processors
 				DetectFace(processorParam);
 				if(Result == null || processorParam.Preview == null)
 					return;
-				var face = Scale(Result, processorParam.Source.Size, processorParam.Preview.Size);
-				processorParam.Face = face;
-				FaceDrawer.DrawFace(processorParam.Preview, face);
+				// The preview is a copy of the frame, so the face keeps its coordinates.
+				processorParam.Face = Result.Clone();
+				FaceDrawer.DrawFace(processorParam.Preview, processorParam.Face);
 			}
 		}
 
@@ -59,17 +58,6 @@ namespace Mars.quariVia.Core.Processors
 					? null
 					: new FaceDetectorResult { Face = processor.FaceRectangle, Crop = processor.CropRectangle };
 			}
-		}
-
-		private static FaceDetectorResult Scale(FaceDetectorResult result, Size from, Size to)
-		{
-			if(from == to)
-				return result.Clone();
-			return new FaceDetectorResult
-			{
-				Face = ImageProcessor.TranslateRectangle(from, to, result.Face),
-				Crop = ImageProcessor.TranslateRectangle(from, to, result.Crop)
-			};
 		}
 	}
 }

@@ -151,7 +151,7 @@ namespace Mars.quariVia.Core.Processors
 		/// JPEG at ImageCompression; with LimitImageSize, the least compression up to
 		/// MaxImageCompression whose file fits ImageSizeLimit, or MaxImageCompression when none does.
 		/// </summary>
-		internal static byte[] EncodeWithSettings(Bitmap image)
+		private static byte[] EncodeWithSettings(Bitmap image)
 		{
 			var settings = Properties.Settings.Default;
 			var result = EncodeJpeg(image, 100 - settings.ImageCompression);

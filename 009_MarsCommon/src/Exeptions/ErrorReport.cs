@@ -13,7 +13,7 @@ namespace Mars.Common.Exeptions
 	/// </summary>
 	public class ErrorReport
 	{
-		public const string ReportEntryName = "report.txt";
+		private const string ReportEntryName = "report.txt";
 
 		public ErrorReport(string productName, Exception exception, IEnumerable<string> files, string comment, bool fatal)
 		{

@@ -14,11 +14,6 @@ namespace Mars.Common.Exeptions
 	{
 		private static readonly List<string> reportFiles = new List<string>();
 
-		public static IList<string> ReportFiles
-		{
-			get { return reportFiles.AsReadOnly(); }
-		}
-
 		public static void Start()
 		{
 			Application.ThreadException += OnThreadException;

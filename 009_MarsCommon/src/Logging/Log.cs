@@ -12,11 +12,6 @@ namespace Mars.Common.Logging
 		private static readonly object syncRoot = new object();
 		private static string logFile;
 
-		public static string LogFile
-		{
-			get { return logFile; }
-		}
-
 		public static void Init()
 		{
 			var assembly = Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly();

@@ -67,11 +67,6 @@ namespace System.Speech.Recognition
 			elements.Add(Grammar.Words(phrase));
 		}
 
-		public void Append(GrammarBuilder builder)
-		{
-			elements.Add(builder);
-		}
-
 		public void Append(Choices alternateChoices)
 		{
 			elements.Add(alternateChoices);
@@ -102,17 +97,11 @@ namespace System.Speech.Recognition
 			else if(phrase != null)
 				heads = MatchPhrase(phrase, words, position, culture) ? new[] { new KeyValuePair<int, object>(position + phrase.Length, value) } : new KeyValuePair<int, object>[0];
 			else
-				heads = Alternatives(element).SelectMany(a => a.Match(words, position, culture))
+				heads = ((Choices)element).Alternatives.SelectMany(a => a.Match(words, position, culture))
 					.Select(m => new KeyValuePair<int, object>(m.Key, m.Value ?? value));
 			foreach(var head in heads)
 				foreach(var match in Match(words, head.Key, culture, index + 1, head.Value))
 					yield return match;
-		}
-
-		private static IEnumerable<GrammarBuilder> Alternatives(object element)
-		{
-			var choices = element as Choices;
-			return choices != null ? choices.Alternatives.ToArray() : new[] { (GrammarBuilder)element };
 		}
 
 		private static bool MatchPhrase(string[] phrase, string[] words, int position, CultureInfo culture)

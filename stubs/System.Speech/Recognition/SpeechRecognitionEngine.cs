@@ -11,18 +11,16 @@ namespace System.Speech.Recognition
 {
 	public enum RecognizeMode
 	{
-		Single,
 		Multiple
 	}
 
-	public class SpeechRecognitionEngine : IDisposable
+	public class SpeechRecognitionEngine
 	{
 		private readonly object sync = new object();
 		private readonly List<Grammar> grammars = new List<Grammar>();
 		private bool hasInput;
 		private TextReader input;
 		private volatile bool recognizing;
-		private RecognizeMode mode;
 
 		public SpeechRecognitionEngine(CultureInfo culture)
 		{
@@ -61,7 +59,6 @@ namespace System.Speech.Recognition
 			{
 				if(grammars.Count == 0)
 					throw new InvalidOperationException("The recognizer has no grammar loaded.");
-				this.mode = mode;
 				recognizing = true;
 				if(input != Console.In)
 				{
@@ -104,18 +101,11 @@ namespace System.Speech.Recognition
 				object value;
 				if(!grammar.TryMatch(words, out value))
 					continue;
-				if(mode == RecognizeMode.Single)
-					recognizing = false;
 				var handler = SpeechRecognized;
 				if(handler != null)
 					handler(this, new SpeechRecognizedEventArgs(new RecognitionResult(string.Join(" ", words), value)));
 				return;
 			}
-		}
-
-		public void Dispose()
-		{
-			recognizing = false;
 		}
 	}
 
