@@ -1927,6 +1927,9 @@ namespace Mars.quariVia.SLR.Gui
 
         private void mnuBackgroundCorrection_Click(object sender, EventArgs e)
         {
+            using (var form = new BackgroundCorrectionForm())
+                if (form.ShowDialog(this) == DialogResult.OK)
+                    ApplyBackgroundProcessingSettings();
         }
 
         private void mnuCameraBodyControl_Click(object sender, EventArgs e)

@@ -9,6 +9,7 @@ using Mars.quariVia;
 using Mars.quariVia.Core;
 using Mars.quariVia.Core.Controls;
 using Mars.quariVia.Core.Processors;
+using Mars.quariVia.Core.Protection;
 using Mars.Tests.Processing;
 using Xunit;
 
@@ -33,9 +34,9 @@ namespace Mars.Tests.Core
 			return file;
 		}
 
-		private string[] Capture(string shot)
+		private string[] Capture(string shot, Worker<object, object> worker = null)
 		{
-			Assert.False(new Worker<object, object>().ProcessCaptured(shot, ApplicationMode.File, new FakeForm()));
+			Assert.False((worker ?? new Worker<object, object>()).ProcessCaptured(shot, ApplicationMode.File, new FakeForm()));
 			return Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n).ToArray();
 		}
 
@@ -74,19 +75,40 @@ namespace Mars.Tests.Core
 		}
 
 		[Fact]
-		public void ImageProcessingCropsTheShotWhenEnabled()
+		public void InDemoModeTheShotIsCroppedAroundTheFaceOfTheCleanPictureAndThenMarked()
 		{
 			Settings.EnableImageProcessing = true;
 			Settings.ProcessingWindowMode = (int)ImageProcessorMode.Auto;
+			var shot = Photos.Copy("astronaut.png");
+			Rectangle crop;
+			using(var clean = new ImageProcessor(shot))
+				crop = clean.CropRectangle;
+			// The demo text as the main window adds it in demo mode.
+			var worker = new Worker<object, object>();
+			worker.AddProcessor(new DemoTextProcessor<object> { Mode = ProcessorMode.Full, Text = string.Format(TxtRes.DemoText, "quariVia") });
 
-			Capture(Photos.Copy("astronaut.png"));
+			Capture(shot, worker);
 
-			// The crop around the face at the settings' 3:4 ratio; a crop smaller than ResultSize is
-			// not enlarged by default.
+			// The crop frame found on the picture without the text, at the settings' 3:4 ratio; a crop
+			// smaller than ResultSize is not enlarged by default. Only the text's pixels differ.
 			using(var saved = new Bitmap(Path.Combine(folder, "id0007.jpg")))
+			using(var picture = new Bitmap(shot))
 			{
-				Assert.InRange(saved.Width, 100, 300);
+				Assert.Equal(crop.Size, saved.Size);
 				Assert.InRange(saved.Width / (double)saved.Height, 0.72, 0.78);
+				int same = 0, marked = 0;
+				for(int y = 0; y < saved.Height; y++)
+					for(int x = 0; x < saved.Width; x++)
+					{
+						Color a = saved.GetPixel(x, y), b = picture.GetPixel(crop.X + x, crop.Y + y);
+						var difference = Math.Abs(a.R - b.R) + Math.Abs(a.G - b.G) + Math.Abs(a.B - b.B);
+						if(difference < 60)
+							same++;
+						else if(a.GetBrightness() > b.GetBrightness())
+							marked++;
+					}
+				Assert.InRange(same, saved.Width * saved.Height * 8 / 10, saved.Width * saved.Height);
+				Assert.InRange(marked, saved.Width * saved.Height / 50, saved.Width * saved.Height);
 			}
 		}
 

@@ -144,6 +144,16 @@ namespace Mars.Tests.Gui
 			}
 		}
 
+		/// <summary>What read gives once it gives expected, or at the end of the time limit.</summary>
+		public static T Eventually<T>(Func<T> read, T expected, int seconds = 20)
+		{
+			var watch = Stopwatch.StartNew();
+			T value;
+			while(!Equals(value = read(), expected) && watch.Elapsed < TimeSpan.FromSeconds(seconds))
+				Thread.Sleep(50);
+			return value;
+		}
+
 		private static void WireTwain(bool on)
 		{
 			for(int i = 0; i < handlers.Length; i++)

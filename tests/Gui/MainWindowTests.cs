@@ -37,8 +37,12 @@ namespace Mars.Tests.Gui
 
 			var face = detector.Result.Face;
 			Assert.InRange(face.X + face.Width / 2, 180, 270);
-			using(var frame = Frame())
-				Assert.Equal(Color.Yellow.ToArgb(), frame.GetPixel(face.X + face.Width / 2, face.Y).ToArgb());
+			// The frame found first may be shown after the one before it.
+			Assert.Equal(Color.Yellow.ToArgb(), MainWindow.Eventually(() =>
+			{
+				using(var frame = Frame())
+					return frame.GetPixel(face.X + face.Width / 2, face.Y).ToArgb();
+			}, Color.Yellow.ToArgb()));
 			Assert.Contains("Stand-in SLR", window.On(() => window.Field<ToolStripStatusLabel>("txtStatusbar").Text));
 		}
 
@@ -132,12 +136,15 @@ namespace Mars.Tests.Gui
 			Assert.Equal(1, settings.OverlayGridType);
 			Assert.Equal(2, settings.OverlayCrossHairType);
 			Assert.True(grid[1].Checked && !grid[0].Checked);
-			// The full cross-hair crosses the middle of the live view in its colour.
-			using(var shot = new Bitmap(window.On(() => Surface.Width), window.On(() => Surface.Height)))
+			// The full cross-hair crosses the middle of the live view in its colour, once painted.
+			Assert.Equal(settings.OverlayCrossHairColor.ToArgb(), MainWindow.Eventually(() => window.On(() =>
 			{
-				window.On(() => Surface.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size)));
-				Assert.Equal(settings.OverlayCrossHairColor.ToArgb(), shot.GetPixel(shot.Width / 2, 5).ToArgb());
-			}
+				using(var shot = new Bitmap(Surface.Width, Surface.Height))
+				{
+					Surface.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
+					return shot.GetPixel(shot.Width / 2, 5).ToArgb();
+				}
+			}), settings.OverlayCrossHairColor.ToArgb()));
 			window.On(() => grid[0].PerformClick());
 			window.On(() => crossHair[0].PerformClick());
 		}
@@ -247,6 +254,9 @@ namespace Mars.Tests.Gui
 				MainWindow.Until(() => Directory.GetFiles(received).Length == 1, 60);
 				MainWindow.Until(() => !window.On(() => window.Form.Visible));
 				Assert.True(process.WaitForExit(20000));
+				// The client gets the shot cropped around the face, as a capture to file is.
+				using(var shot = new Bitmap(Directory.GetFiles(received).Single()))
+					Assert.InRange(shot.Width / (double)shot.Height, 0.72, 0.78);
 				// The client closed the source: the window is back in standard mode.
 				MainWindow.Until(() => !window.On(() => window.Field<Button>("btnCaptureTWAIN").Enabled));
 			}
@@ -324,6 +334,21 @@ namespace Mars.Tests.Gui
 				return frame.GetPixel(2, 2).GetBrightness();
 		}
 
+		/// <summary>Opens File > Background Correction..., sets its dialog and closes it with a button.</summary>
+		private void BackgroundCorrection(bool enabled, string preset, Func<Form, IButtonControl> button)
+		{
+			window.Click("mnuBackgroundCorrection");
+			var dialog = window.Opened<BackgroundCorrectionForm>();
+			window.On(() =>
+			{
+				((CheckBox)dialog.Controls["chkEnabled"]).Checked = ((CheckBox)dialog.Controls["chkProcessPreview"]).Checked = enabled;
+				var presets = (ComboBox)dialog.Controls["cmbPreset"];
+				presets.SelectedItem = presets.Items.Cast<global::BackgroundCorrection.CorrectionPreset>().Single(p => p.Name == preset);
+				button(dialog).PerformClick();
+			});
+			MainWindow.Until(() => window.On(() => dialog.IsDisposed || !dialog.Visible));
+		}
+
 		[Fact]
 		public void TheBackgroundCorrectionSettingsReachTheLiveView()
 		{
@@ -331,13 +356,18 @@ namespace Mars.Tests.Gui
 			var before = CornerBrightness();
 			try
 			{
-				settings.Enabled = settings.ProcessPreview = true;
-				window.On(() => window.Form.ApplyBackgroundProcessingSettings());
+				BackgroundCorrection(true, "High", f => f.AcceptButton);
 				MainWindow.Until(() => CornerBrightness() > before + 0.2);
+
+				// Cancel after a change leaves the stored settings as they were.
+				BackgroundCorrection(false, "Low", f => f.CancelButton);
+				Assert.True(settings.Enabled && settings.ProcessPreview);
+				Assert.Equal("High", settings.Preset);
 			}
 			finally
 			{
-				settings.Enabled = settings.ProcessPreview = false;
+				settings.Reset();
+				settings.Save();
 				window.On(() => window.Form.ApplyBackgroundProcessingSettings());
 			}
 		}

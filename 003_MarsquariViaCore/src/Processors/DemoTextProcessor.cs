@@ -21,7 +21,7 @@ namespace Mars.quariVia.Core.Processors
 					using(var brush = new SolidBrush(Color.FromArgb(160, Color.White)))
 					using(var shadow = new SolidBrush(Color.FromArgb(160, Color.Black)))
 					{
-						// Rows down the whole image, so that any crop of it keeps the text.
+						// Rows down the whole image, so that the text marks all of it.
 						var size = graphics.MeasureString(Text, font, image.Width);
 						for(var y = size.Height; y < image.Height; y += size.Height * 3)
 						{

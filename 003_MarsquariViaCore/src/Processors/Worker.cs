@@ -69,12 +69,14 @@ namespace Mars.quariVia.Core.Processors
 		}
 
 		/// <summary>
-		/// Saves a captured shot: to the TWAIN client in a TWAIN mode, else under the generated name
-		/// in the image folder. Returns true only when the shot went to a TWAIN client.
+		/// Crops a captured shot around the face, when EnableImageProcessing says so, runs the
+		/// processors of captured shots on the result and saves it: to the TWAIN client in a TWAIN
+		/// mode, else under the generated name in the image folder. Returns true only when the shot
+		/// went to a TWAIN client.
 		/// </summary>
 		public bool ProcessCaptured(string fileName, ApplicationMode mode, IMainForm form)
 		{
-			var param = new ProcessorParam<TImageInfo> { Source = LoadBitmap(fileName), IsCaptured = true };
+			var param = new ProcessorParam<TImageInfo> { Source = CropAroundFace(fileName), IsCaptured = true };
 			lock(SyncRoot)
 				Run(param);
 			using(var shot = param.Source)
@@ -86,10 +88,38 @@ namespace Mars.quariVia.Core.Processors
 			}
 		}
 
+		/// <summary>
+		/// The shot as the face crop leaves it (the processing window shown as ProcessingWindowMode
+		/// says), worked on a copy of its file; the shot as taken when EnableImageProcessing is off.
+		/// </summary>
+		private static Bitmap CropAroundFace(string fileName)
+		{
+			var settings = Properties.Settings.Default;
+			if(!settings.EnableImageProcessing)
+				return LoadBitmap(fileName);
+			var copy = TempFile(Path.GetExtension(fileName));
+			try
+			{
+				File.Copy(fileName, copy);
+				var result = ImageProcessor.InstantProcessImage(copy, (ImageProcessorMode)settings.ProcessingWindowMode, true);
+				Log.InfoFormat("Image processing of {0}: {1}", fileName, result);
+				return LoadBitmap(copy);
+			}
+			finally
+			{
+				File.Delete(copy);
+			}
+		}
+
+		private static string TempFile(string extension)
+		{
+			return Path.Combine(Path.GetTempPath(), "quariVia_" + Guid.NewGuid().ToString("N") + extension);
+		}
+
 		/// <summary>Hands the shot, as a JPEG at the settings' compression, to the TWAIN client.</summary>
 		private static bool SendToTwain(Bitmap shot)
 		{
-			var file = Path.Combine(Path.GetTempPath(), "quariVia_" + Guid.NewGuid().ToString("N") + ".jpg");
+			var file = TempFile(".jpg");
 			try
 			{
 				File.WriteAllBytes(file, EncodeWithSettings(shot));
@@ -132,17 +162,7 @@ namespace Mars.quariVia.Core.Processors
 					return;
 				}
 			}
-
-			if(settings.EnableImageProcessing)
-			{
-				File.WriteAllBytes(target, EncodeJpeg(shot, 100));
-				var result = ImageProcessor.InstantProcessImage(target, (ImageProcessorMode)settings.ProcessingWindowMode, true);
-				Log.InfoFormat("Image processing of {0}: {1}", target, result);
-				using(var processed = LoadBitmap(target))
-					File.WriteAllBytes(target, EncodeWithSettings(processed));
-			}
-			else
-				File.WriteAllBytes(target, EncodeWithSettings(shot));
+			File.WriteAllBytes(target, EncodeWithSettings(shot));
 			Log.InfoFormat("Saved {0}", target);
 			form.SetStatusText(target);
 		}

@@ -48,6 +48,69 @@ namespace Mars.quariVia.Core.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Automated normalization.
+        /// </summary>
+        public static string BackgroundCorrection_AutomatedNormalization {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_AutomatedNormalization", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Correct the background of captured images.
+        /// </summary>
+        public static string BackgroundCorrection_Enabled {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_Enabled", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Gained white balance.
+        /// </summary>
+        public static string BackgroundCorrection_GainedWhitebalance {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_GainedWhitebalance", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mode:.
+        /// </summary>
+        public static string BackgroundCorrection_Mode {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_Mode", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Preset:.
+        /// </summary>
+        public static string BackgroundCorrection_Preset {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_Preset", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Also in the live view.
+        /// </summary>
+        public static string BackgroundCorrection_ProcessPreview {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_ProcessPreview", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Background correction.
+        /// </summary>
+        public static string BackgroundCorrection_Title {
+            get {
+                return ResourceManager.GetString("BackgroundCorrection_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to При удалении файла возникла ошибка.
         /// </summary>
         public static string Common_CannotDeleteFileError {
