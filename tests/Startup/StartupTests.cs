@@ -70,6 +70,10 @@ namespace Mars.Tests.Startup
 			var shot = Path.Combine(folder, "shot 1.png");
 			new System.Drawing.Bitmap(64, 48).Save(shot, System.Drawing.Imaging.ImageFormat.Png);
 			var worker = new Worker<object, object>();
+			// The shot as taken, not cropped, so that its size tells that it came whole.
+			var core = Mars.quariVia.Core.Properties.Settings.Default;
+			var processing = core.EnableImageProcessing;
+			core.EnableImageProcessing = false;
 			var received = Path.Combine(folder, "received");
 			Directory.CreateDirectory(received);
 
@@ -107,6 +111,7 @@ namespace Mars.Tests.Startup
 				UnmanagedUtilities.OnOpenDS -= onOpen;
 				UnmanagedUtilities.OnGoToForeground -= onForeground;
 				UnmanagedUtilities.OnCloseDS -= onClose;
+				core.EnableImageProcessing = processing;
 				Directory.Delete(folder, true);
 			}
 		}
