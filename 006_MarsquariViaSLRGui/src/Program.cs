@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
@@ -70,9 +71,23 @@ namespace Mars.quariVia.SLR.Gui
             UnmanagedUtilities.BringAppToFront(MainForm.Handle);
         }
         
+        /// <summary>
+        /// For Mono's settings provider, which resets nothing before a setting is read and saves a
+        /// default never set as an empty value: every part's settings are read and set to their own
+        /// values before the first Reset or Save.
+        /// </summary>
+        internal static void LoadSettings()
+        {
+            foreach (var settings in new ApplicationSettingsBase[] { Core.Properties.Settings.Default, BackgroundCorrection.Properties.Settings.Default, ImageProcessorModule.Properties.Settings.Default, Voice.Settings.Default, Properties.Settings.Default })
+                foreach (SettingsProperty property in settings.Properties)
+                    settings[property.Name] = settings[property.Name];
+        }
+
         [STAThread]
         private static void Main(string[] args)
         {
+            LoadSettings();
+
             // A reset request ends the run here, before the single-instance check, so options can
             // be reset without starting the interface.
             if (ResetOptions.Reset(args, FormMain.ResetOptions))

@@ -28,6 +28,7 @@ namespace Mars.Tests.Gui
 		public MainWindow()
 		{
 			Environment.SetEnvironmentVariable("CAMERA_BODY_PICTURE", Path.Combine(Photos.Folder, "astronaut.png"));
+			Mars.quariVia.SLR.Gui.Program.LoadSettings();
 			var core = Mars.quariVia.Core.Properties.Settings.Default;
 			core.Reset();
 			core.ImageFolder = ImageFolder;

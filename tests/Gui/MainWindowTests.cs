@@ -136,13 +136,15 @@ namespace Mars.Tests.Gui
 			Assert.Equal(1, settings.OverlayGridType);
 			Assert.Equal(2, settings.OverlayCrossHairType);
 			Assert.True(grid[1].Checked && !grid[0].Checked);
-			// The full cross-hair crosses the middle of the live view in its colour, once painted.
+			// The full cross-hair crosses the middle of the picture as fitted into the live view, in
+			// its colour, once painted.
 			Assert.Equal(settings.OverlayCrossHairColor.ToArgb(), MainWindow.Eventually(() => window.On(() =>
 			{
+				var picture = (Rectangle)typeof(LiveViewSurface).GetMethod("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Surface, new object[] { Surface.Image.Size });
 				using(var shot = new Bitmap(Surface.Width, Surface.Height))
 				{
 					Surface.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
-					return shot.GetPixel(shot.Width / 2, 5).ToArgb();
+					return shot.GetPixel(picture.Left + picture.Width / 2, picture.Top + 5).ToArgb();
 				}
 			}), settings.OverlayCrossHairColor.ToArgb()));
 			window.On(() => grid[0].PerformClick());
