@@ -140,7 +140,11 @@ namespace Mars.Tests.Gui
 			// its colour, once painted.
 			Assert.Equal(settings.OverlayCrossHairColor.ToArgb(), MainWindow.Eventually(() => window.On(() =>
 			{
-				var picture = (Rectangle)typeof(LiveViewSurface).GetMethod("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Surface, new object[] { Surface.Image.Size });
+				// No picture between a reconnect and its first frame.
+				var image = Surface.Image;
+				if(image == null)
+					return 0;
+				var picture = (Rectangle)typeof(LiveViewSurface).GetMethod("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Surface, new object[] { image.Size });
 				using(var shot = new Bitmap(Surface.Width, Surface.Height))
 				{
 					Surface.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
