@@ -32,7 +32,7 @@ namespace Mars.quariVia.Voice
 		/// <summary>
 		/// Four ticks, 0 to 3, one second apart, give the four-second countdown.
 		/// </summary>
-		private const int TickCount = 4;
+		internal const int TickCount = 4;
 
 		private static readonly TimeSpan IntervalBetweenCounts = TimeSpan.FromSeconds(1);
 

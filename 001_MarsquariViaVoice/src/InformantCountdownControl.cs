@@ -10,11 +10,6 @@ namespace Mars.quariVia.Voice
 	/// </summary>
 	public class InformantCountdownControl : UserControl
 	{
-		/// <summary>
-		/// Informant ticks four times, 0 to 3, so the numbers shown run 4, 3, 2, 1.
-		/// </summary>
-		private const int TickCount = 4;
-
 		private readonly Label label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
 
 		/// <summary>
@@ -62,7 +57,7 @@ namespace Mars.quariVia.Voice
 			Run(() =>
 			{
 				hideTimer.Stop();
-				label.Text = (TickCount - e.Data).ToString();
+				label.Text = (Informant.TickCount - e.Data).ToString();
 				Visible = true;
 				Refresh();
 				hideTimer.Start();

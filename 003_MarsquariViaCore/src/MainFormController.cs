@@ -77,11 +77,10 @@ namespace Mars.quariVia.Core
 			return string.Format("{0} x {1}", size.Width, size.Height);
 		}
 
-		/// <summary>Opens the processing dialog on its test image, then applies the background-correction settings.</summary>
+		/// <summary>Opens the processing dialog on its test image.</summary>
 		public void ConfigureImageProcessor()
 		{
 			ImageProcessor.Configure();
-			form.ApplyBackgroundProcessingSettings();
 		}
 
 		public void ShowSecondaryView()

@@ -78,7 +78,7 @@ namespace Mars.quariVia.SLR.Gui
         /// </summary>
         internal static void LoadSettings()
         {
-            foreach (var settings in new ApplicationSettingsBase[] { Core.Properties.Settings.Default, BackgroundCorrection.Properties.Settings.Default, ImageProcessorModule.Properties.Settings.Default, Voice.Settings.Default, Properties.Settings.Default })
+            foreach (var settings in ResetOptions.Parts.Append(Properties.Settings.Default))
                 foreach (SettingsProperty property in settings.Properties)
                     settings[property.Name] = settings[property.Name];
         }

@@ -6,6 +6,7 @@ using System.Threading;
 using CameraBody;
 using Mars.Common.Interfaces;
 using Mars.Common.Logging;
+using Mars.Common.Tools;
 using Mars.quariVia.SLR.Exceptions;
 
 namespace Mars.quariVia.SLR
@@ -264,9 +265,7 @@ namespace Mars.quariVia.SLR
 			body.Removed -= BodyOnRemoved;
 			body.ShutDown -= BodyOnShutDown;
 			EndCapture();
-			var handler = Disposed;
-			if(handler != null)
-				handler(this, EventArgs.Empty);
+			Disposed.RaiseSafe(this, EventArgs.Empty);
 		}
 
 		internal void Write(string settingName, object value)
@@ -398,12 +397,7 @@ namespace Mars.quariVia.SLR
 
 		private void BodyOnPowerChanged(object sender, EventArgs e)
 		{
-			Post(() =>
-			{
-				var handler = BatteryLevelChanged;
-				if(handler != null)
-					handler(this, EventArgs.Empty);
-			});
+			Post(() => BatteryLevelChanged.RaiseSafe(this, EventArgs.Empty));
 		}
 
 		private void BodyOnRemoved(object sender, EventArgs e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using CameraBody;
+using Mars.Common.Tools;
 using Mars.quariVia.SLR.Converters;
 
 namespace Mars.quariVia.SLR
@@ -39,13 +40,10 @@ namespace Mars.quariVia.SLR
 		{
 			this.camera = camera;
 			this.setting = setting;
-			Name = name;
 			Type type;
 			ValueType = valueTypes.TryGetValue(name, out type) ? type : typeof(int);
 			Converter = ValueType.IsEnum ? new EdsEnumConverter(ValueType) : TypeDescriptor.GetConverter(ValueType);
 		}
-
-		public CameraPropertyName Name { get; private set; }
 
 		public Type ValueType { get; private set; }
 
@@ -102,30 +100,24 @@ namespace Mars.quariVia.SLR
 		internal void Load()
 		{
 			value = FromBody(setting.Value);
-			Raise(Changed);
+			Changed.RaiseSafe(this, EventArgs.Empty);
 		}
 
 		/// <summary>Takes the body's value at once and raises Changed through the camera.</summary>
 		internal void Refresh()
 		{
 			value = FromBody(setting.Value);
-			camera.Post(() => Raise(Changed));
+			camera.Post(() => Changed.RaiseSafe(this, EventArgs.Empty));
 		}
 
 		internal void RaiseDescChanged()
 		{
-			camera.Post(() => Raise(DescChanged));
+			camera.Post(() => DescChanged.RaiseSafe(this, EventArgs.Empty));
 		}
 
 		internal void RaiseIsEnabledChanged()
 		{
-			camera.Post(() => Raise(IsEnabledChanged));
-		}
-
-		private void Raise(EventHandler handler)
-		{
-			if(handler != null)
-				handler(this, EventArgs.Empty);
+			camera.Post(() => IsEnabledChanged.RaiseSafe(this, EventArgs.Empty));
 		}
 
 		private object ToBody(object newValue)

@@ -350,12 +350,6 @@ namespace CameraBody
 			ThreadPool.QueueUserWorkItem(_ => Shoot());
 		}
 
-		/// <summary>The shutter button on the body: a picture the program did not ask for.</summary>
-		public void PressShutter()
-		{
-			TakePicture();
-		}
-
 		private void Shoot()
 		{
 			byte[] jpeg;

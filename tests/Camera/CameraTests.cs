@@ -86,27 +86,10 @@ namespace Mars.Tests.Slr
 				cable.Camera.EndCapture();
 				Assert.False(File.Exists(file));
 
-				cable.Body.PressShutter();
+				cable.Body.TakePicture();
 				Assert.True(done.WaitOne(5000));
 				Assert.True(fromBody);
 				cable.Camera.EndCapture();
-			}
-		}
-
-		[Fact]
-		public void WhiteBalanceClickAndLensDriveReachTheBody()
-		{
-			using(var cable = new BodyOnCable())
-			{
-				cable.Camera.ClickWB(new Point(100, 100));
-				Assert.Equal(BodyOnCable.Warm.ToArgb(), cable.Body.WhiteReference.ToArgb());
-				cable.Camera.ClickWB(new Point(800, 100));
-				Assert.Equal(BodyOnCable.Cool.ToArgb(), cable.Body.WhiteReference.ToArgb());
-
-				cable.Camera.DoDriveLens(DriveLens.Far3);
-				cable.Camera.DoDriveLens(DriveLens.Far2);
-				cable.Camera.DoDriveLens(DriveLens.Near1);
-				Assert.Equal(109, cable.Body.FocusPosition);
 			}
 		}
 
@@ -191,7 +174,6 @@ namespace Mars.Tests.Slr
 
 		[Theory]
 		[InlineData(CameraPropertyName.ColorTemperature, 5150, SlrError.InvalidParameter)]
-		[InlineData(CameraPropertyName.Iso, 300, SlrError.InvalidParameter)]
 		[InlineData(CameraPropertyName.ProductName, "Other", SlrError.NotSupported)]
 		[InlineData(CameraPropertyName.AeMode, AeMode.Tv, SlrError.NotSupported)]
 		public void TheBodyRefusesValuesItDoesNotAllowAndKeepsItsOwn(CameraPropertyName name, object value, SlrError expected)

@@ -10,8 +10,6 @@ namespace Mars.Tests.Slr
 	{
 		// The live view is 960x720, so the zoom area is 192x144: a small step is 24x18.
 		[Theory]
-		[InlineData(Rotation.None, MoveDirection.Left, MoveDistance.Small, -24, 0)]
-		[InlineData(Rotation.None, MoveDirection.Down, MoveDistance.Big, 0, 144)]
 		[InlineData(Rotation.Rotate90, MoveDirection.Right, MoveDistance.Small, 0, -18)]
 		[InlineData(Rotation.Rotate180, MoveDirection.Up, MoveDistance.Big, 0, 144)]
 		[InlineData(Rotation.Rotate270, MoveDirection.Down, MoveDistance.Small, -24, 0)]

@@ -27,13 +27,6 @@ namespace Mars.Tests.Core
 			Settings.EnableImageProcessing = false;
 		}
 
-		private static string Shot(Bitmap image)
-		{
-			var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
-			image.Save(file, ImageFormat.Png);
-			return file;
-		}
-
 		private string[] Capture(string shot, Worker<object, object> worker = null)
 		{
 			Assert.False((worker ?? new Worker<object, object>()).ProcessCaptured(shot, ApplicationMode.File, new FakeForm()));

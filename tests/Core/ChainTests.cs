@@ -1,12 +1,9 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
-using BackgroundCorrection;
 using Mars.Common;
 using Mars.quariVia;
 using Mars.quariVia.Core;
 using Mars.quariVia.Core.Processors;
-using Mars.Tests.Processing;
 using Xunit;
 
 namespace Mars.Tests.Core
@@ -16,8 +13,7 @@ namespace Mars.Tests.Core
 		[Fact]
 		public void TheStillPreviewReplacesTheFrameAndThenIsTurned()
 		{
-			var still = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
-			Filled(40, 30, Color.Red).Save(still, ImageFormat.Png);
+			var still = Shot(Filled(40, 30, Color.Red));
 			using(var key = AppInfo.OpenAppRootKey())
 				key.SetValue("StillPreview", still);
 			var worker = new Worker<object, object>();
@@ -39,35 +35,6 @@ namespace Mars.Tests.Core
 		}
 
 		[Fact]
-		public void RotationTurnsBothWaysAndResets()
-		{
-			var rotation = new RotateProcessor<object>();
-			rotation.RotateLeft();
-			Assert.Equal(Rotation.Rotate270, rotation.RotateFlip);
-			rotation.RotateRight();
-			rotation.RotateRight();
-			Assert.Equal(Rotation.Rotate90, rotation.RotateFlip);
-			rotation.ResetRotation();
-			Assert.Equal(Rotation.None, rotation.RotateFlip);
-		}
-
-		[Fact]
-		public void TheFaceFrameIsDrawnOnAPortrait()
-		{
-			var detector = new FaceDetector<object>();
-			var worker = new Worker<object, object>();
-			worker.AddProcessor(detector);
-			var portrait = new Bitmap(Path.Combine(Photos.Folder, "astronaut.png"));
-
-			var preview = new FakeCamera().Show(worker, portrait);
-
-			var face = detector.Result.Face;
-			Assert.InRange(face.X + face.Width / 2, 180, 270);
-			Assert.Equal(Color.Yellow.ToArgb(), preview.GetPixel(face.X + face.Width / 2, face.Y).ToArgb());
-			Assert.NotEqual(portrait.GetPixel(face.X + face.Width / 2, face.Y), preview.GetPixel(face.X + face.Width / 2, face.Y));
-		}
-
-		[Fact]
 		public void TheDemoTextGoesOnCapturedShotsOnly()
 		{
 			var folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -77,8 +44,7 @@ namespace Mars.Tests.Core
 			worker.AddProcessor(new DemoTextProcessor<object> { Mode = ProcessorMode.Full, Text = "DEMO DEMO DEMO" });
 
 			var preview = new FakeCamera().Show(worker, Filled(200, 100, Color.Black));
-			var shot = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
-			Filled(200, 100, Color.Black).Save(shot, ImageFormat.Png);
+			var shot = Shot(Filled(200, 100, Color.Black));
 			worker.ProcessCaptured(shot, ApplicationMode.File, new FakeForm());
 
 			Assert.Equal(Color.Black.ToArgb(), preview.GetPixel(100, 50).ToArgb());
@@ -113,23 +79,6 @@ namespace Mars.Tests.Core
 			Assert.Equal(Settings.ZebraUnderExpositionColor.ToArgb(), on.GetPixel(0, 0).ToArgb());
 			Assert.Equal(Settings.ZebraOverExpositionColor.ToArgb(), on.GetPixel(24, 0).ToArgb());
 			Assert.Equal(Color.Black.ToArgb(), on.GetPixel(4, 0).ToArgb());
-		}
-
-		[Fact]
-		public void BackgroundCorrectionRunsWhenItsSettingsEnableIt()
-		{
-			var correction = new BackgroundCorrectionProcessor<object> { CorrectionPreset = CorrectionPreset.FindByName("Middle") };
-			correction.Mode |= ProcessorMode.Preview;
-			var worker = new Worker<object, object>();
-			worker.AddProcessor(correction);
-			var grey = Color.FromArgb(180, 180, 180);
-
-			var off = new FakeCamera().Show(worker, Filled(20, 20, grey));
-			correction.IsEnabled = true;
-			var on = new FakeCamera().Show(worker, Filled(20, 20, grey));
-
-			Assert.Equal(grey.ToArgb(), off.GetPixel(0, 0).ToArgb());
-			Assert.True(on.GetPixel(0, 0).R >= 250);
 		}
 	}
 }

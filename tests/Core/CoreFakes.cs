@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 using Mars.Common.Controls;
 using Mars.quariVia;
@@ -48,37 +50,29 @@ namespace Mars.Tests.Core
 		public IMainFormSettings Settings => null;
 		public ToolStripItem GridMenuItem => null;
 		public ToolStripItem CrossHairMenuItem => null;
-		public string StatusText { get; private set; }
-		public void SetStatusText(string text) { StatusText = text; }
+		public void SetStatusText(string text) { }
 		public bool CheckPassword() => true;
 		public bool CaptureImage(ApplicationMode mode) => true;
 		public void UpdateAeAf() { }
 		public void SetOverlay(DrawOverlay overlay) { }
-		public void ApplyBackgroundProcessingSettings() { }
 	}
 
 	/// <summary>Tests that change the Core settings put the defaults back afterwards.</summary>
-	public abstract class CoreSettingsTest : IDisposable
+	public abstract class CoreSettingsTest : SettingsTest
 	{
 		protected static readonly Mars.quariVia.Core.Properties.Settings Settings = Mars.quariVia.Core.Properties.Settings.Default;
 
 		protected CoreSettingsTest()
+			: base(Settings)
 		{
-			Dispose();
 		}
 
-		public void Dispose()
+		/// <summary>The picture saved as a new PNG file.</summary>
+		internal static string Shot(Bitmap image)
 		{
-			Settings.Reset();
-			Settings.Save();
-		}
-
-		internal static Bitmap Filled(int width, int height, Color color)
-		{
-			var bitmap = new Bitmap(width, height);
-			using(var graphics = Graphics.FromImage(bitmap))
-				graphics.Clear(color);
-			return bitmap;
+			var file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".png");
+			image.Save(file, ImageFormat.Png);
+			return file;
 		}
 	}
 }

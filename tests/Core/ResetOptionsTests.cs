@@ -44,7 +44,7 @@ namespace Mars.Tests.Core
 			}
 			finally
 			{
-				ResetOptions.Reset(new[] { ResetOptions.Switch }, null);
+				ResetOptions.ResetAll();
 			}
 		}
 	}

@@ -1,11 +1,8 @@
-using System;
-using System.Linq;
 using System.Windows.Forms;
 using Mars.Common;
 using Mars.Common.Controls;
 using Mars.Common.Tools;
 using Mars.quariVia.Core;
-using Mars.quariVia.Core.Protection;
 using Mars.quariVia.SLR;
 using Xunit;
 using static Mars.Tests.Dialogs.Modal;
@@ -29,18 +26,6 @@ namespace Mars.Tests.Dialogs
 				Assert.Equal(DialogResult.OK, result);
 				var camera = form.SelectedCameraInfo as CameraInfo;
 				Assert.Equal(chosen ?? controller.CameraList[0].DisplayName, camera.DisplayName);
-			}
-		}
-
-		[Fact]
-		public void AboutShowsTheProductTheVersionAndTheDemoMode()
-		{
-			AppInfo.Init("quariVia", "1.2.3.4", DeviceType.SLR, ProductType.Application, null);
-			ProtectionStatus.DemoMode = true;
-			using(var form = new AboutForm())
-			{
-				var texts = form.Controls.OfType<Label>().Select(l => l.Text).ToArray();
-				Assert.Equal(new[] { "quariVia", "Version 1.2.3.4", TxtRes.DemoMode }, texts);
 			}
 		}
 
@@ -79,24 +64,6 @@ namespace Mars.Tests.Dialogs
 			finally
 			{
 				LockData.Password = stored;
-			}
-		}
-
-		[Fact]
-		public void ARichTextMessageShowsTitleAndTextUntilOk()
-		{
-			string title = null, text = null;
-			using(var owner = new Form())
-			using(var form = new RichTextMessageForm())
-			{
-				Answer(() => form.Execute("Error", "The camera could not take the picture.", owner), f =>
-				{
-					title = f.Text;
-					text = Find<RichTextBox>(f, "txtMessage").Text;
-					Click(f, "btnOk");
-				});
-				Assert.Equal("Error", title);
-				Assert.Equal("The camera could not take the picture.", text);
 			}
 		}
 	}

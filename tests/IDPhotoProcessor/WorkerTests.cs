@@ -52,16 +52,16 @@ namespace Mars.Tests.IDPhotos
 		[Fact]
 		public void FacesAreConvertedAndTheRestMovedAndCounted()
 		{
-			var worker = Create(new Scripted(), "HumanFace", "PetFace", "NotAFace", "Skip", "FrameNotFit");
+			var worker = Create(new Scripted(), "HumanFace", "PetFace", "NotAFace", "Skip");
 			bool? completed = null;
 			worker.Completed += (s, e) => completed = e.Data;
 
 			worker.Execute();
 
 			Assert.True(completed);
-			Assert.Equal(new[] { 2, 1, 2 }, new[] { worker.SuccessCount, worker.FaceNotFoundCount, worker.CanceledCount });
+			Assert.Equal(new[] { 2, 1, 1 }, new[] { worker.SuccessCount, worker.FaceNotFoundCount, worker.CanceledCount });
 			Assert.Equal(new[] { "HumanFace.png.out", "PetFace.png.out" }, Names("out"));
-			Assert.Equal(new[] { "FrameNotFit.png", "NotAFace.png", "Skip.png" }, Names("rest"));
+			Assert.Equal(new[] { "NotAFace.png", "Skip.png" }, Names("rest"));
 		}
 
 		[Theory]

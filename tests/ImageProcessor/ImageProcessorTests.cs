@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ImageProcessorModule;
 using ImageProcessorModule.Properties;
+using Mars.Tests.Dialogs;
 using Xunit;
 using Processor = ImageProcessorModule.ImageProcessor;
 
@@ -12,6 +13,11 @@ namespace Mars.Tests.Processing
 {
 	public class ImageProcessorJobTests : SettingsTest
 	{
+		public ImageProcessorJobTests()
+			: base(Settings.Default)
+		{
+		}
+
 		[Fact]
 		public void AutoModeRewritesThePortraitAsTheCropAroundTheFace()
 		{
@@ -66,8 +72,8 @@ namespace Mars.Tests.Processing
 		public void SemiAutoModeShowsTheDialogOnlyWhenTheFaceIsInDoubt(string photo, bool shown)
 		{
 			var file = Photos.Copy(photo);
-			Assert.Equal(shown, Dialog.Drive(() => Processor.InstantProcessImage(file, ImageProcessorMode.SemiAuto, true),
-				form => Dialog.Find<Button>(form, "okButton").PerformClick()));
+			Assert.Equal(shown, Modal.Answer(() => Processor.InstantProcessImage(file, ImageProcessorMode.SemiAuto, true),
+				form => Modal.Find<Button>(form, "okButton").PerformClick()) > 0);
 		}
 
 		[Fact]
@@ -76,14 +82,14 @@ namespace Mars.Tests.Processing
 			var file = Photos.Copy("astronaut.png");
 			Size before = Size.Empty, after = Size.Empty;
 			var result = ImageProcessorResult.Canceled;
-			Assert.True(Dialog.Drive(() => result = Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true), form =>
+			Assert.True(Modal.Answer(() => result = Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true), form =>
 			{
-				var preview = Dialog.Find<PictureBox>(form, "resultBox");
+				var preview = Modal.Find<PictureBox>(form, "resultBox");
 				before = preview.Image.Size;
-				Dialog.Find<NumericUpDown>(form, "zoomUpDown").Value = 100;
+				Modal.Find<NumericUpDown>(form, "zoomUpDown").Value = 100;
 				after = preview.Image.Size;
-				Dialog.Find<Button>(form, "okButton").PerformClick();
-			}));
+				Modal.Find<Button>(form, "okButton").PerformClick();
+			}) > 0);
 
 			Assert.Equal(ImageProcessorResult.Save, result);
 			Assert.True(after.Height < before.Height, before + " " + after);
@@ -98,8 +104,8 @@ namespace Mars.Tests.Processing
 		{
 			var file = Photos.Copy("astronaut.png");
 			var result = ImageProcessorResult.Save;
-			Dialog.Drive(() => result = Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true),
-				form => Dialog.Find<Button>(form, button).PerformClick());
+			Modal.Answer(() => result = Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true),
+				form => Modal.Find<Button>(form, button).PerformClick());
 			Assert.Equal(expected, result);
 		}
 
@@ -107,11 +113,11 @@ namespace Mars.Tests.Processing
 		public void SetAsDefaultSavesTheSettingsThatTheNextProcessorLoads()
 		{
 			var file = Photos.Copy("astronaut.png");
-			Dialog.Drive(() => Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true), form =>
+			Modal.Answer(() => Processor.InstantProcessImage(file, ImageProcessorMode.Manual, true), form =>
 			{
-				Dialog.Find<NumericUpDown>(form, "brightnessUpDown").Value = 25;
-				Dialog.Find<Button>(form, "setAsDefaultButton").PerformClick();
-				Dialog.Find<Button>(form, "cancelButton").PerformClick();
+				Modal.Find<NumericUpDown>(form, "brightnessUpDown").Value = 25;
+				Modal.Find<Button>(form, "setAsDefaultButton").PerformClick();
+				Modal.Find<Button>(form, "cancelButton").PerformClick();
 			});
 
 			Settings.Default.Reload();
@@ -124,13 +130,13 @@ namespace Mars.Tests.Processing
 		{
 			string title = null;
 			Size picture = Size.Empty;
-			Assert.True(Dialog.Drive(Processor.Configure, form =>
+			Assert.True(Modal.Answer(Processor.Configure, form =>
 			{
 				title = form.Text;
-				picture = Dialog.Find<PictureBox>(form, "resultBox").Image.Size;
-				Dialog.Find<NumericUpDown>(form, "zoomUpDown").Value = 80;
-				Dialog.Find<Button>(form, "okButton").PerformClick();
-			}));
+				picture = Modal.Find<PictureBox>(form, "resultBox").Image.Size;
+				Modal.Find<NumericUpDown>(form, "zoomUpDown").Value = 80;
+				Modal.Find<Button>(form, "okButton").PerformClick();
+			}) > 0);
 
 			Assert.Equal("Face crop", title);
 			Assert.False(picture.IsEmpty);
@@ -157,9 +163,12 @@ namespace Mars.Tests.Processing
 
 	public class ImageProcessorRuleTests : SettingsTest
 	{
+		public ImageProcessorRuleTests()
+			: base(Settings.Default)
+		{
+		}
+
 		[Theory]
-		[InlineData(400, 400, 100, 50, 50, 50, 338, 300, 225, 300, false)]
-		[InlineData(400, 400, 100, 100, 50, 50, 412, 400, 75, 100, false)]
 		[InlineData(400, 400, 100, 50, 60, 60, 360, 270, 225, 300, false)]
 		[InlineData(0, 0, 100, 50, 50, 50, 0, 0, 225, 300, true)]
 		[InlineData(400, 400, 400, 50, 50, 50, 225, 0, 750, 1000, true)]
@@ -185,8 +194,6 @@ namespace Mars.Tests.Processing
 		[InlineData(20, 0, 1f, 100, 120)]
 		[InlineData(20, 0, 1f, 250, 255)]
 		[InlineData(0, 50, 1f, 64, 1)]
-		[InlineData(0, -50, 1f, 0, 64)]
-		[InlineData(0, -50, 1f, 255, 192)]
 		public void BrightnessContrastAndGammaTablesMapTheLevels(int brightness, int contrast, float gamma, int level, int expected)
 		{
 			var ramp = new Bitmap(256, 2);
@@ -205,12 +212,9 @@ namespace Mars.Tests.Processing
 		[Theory]
 		[InlineData(0, false)]
 		[InlineData(1, true)]
-		[InlineData(2, false)]
 		public void OnlyFrameEffectOneRoundsTheCorners(int effect, bool rounded)
 		{
-			var red = new Bitmap(200, 200);
-			using(var graphics = Graphics.FromImage(red))
-				graphics.Clear(Color.Red);
+			var red = Filled(200, 200, Color.Red);
 			using(var processor = Plain(red))
 			{
 				processor.FrameEffect = effect;

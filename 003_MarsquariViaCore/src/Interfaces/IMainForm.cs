@@ -46,7 +46,5 @@ namespace Mars.quariVia.Core.Interfaces
 		void UpdateAeAf();
 
 		void SetOverlay(DrawOverlay overlay);
-
-		void ApplyBackgroundProcessingSettings();
 	}
 }

@@ -205,7 +205,7 @@ namespace Mars.quariVia.Core.Options
 		{
 			if (MessageBox.Show(this, Resources.Options_ResetDefault, Resources.Common_Warning, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) != DialogResult.OK)
 				return;
-			ResetOptions.Reset(new[] { ResetOptions.Switch }, null);
+			ResetOptions.ResetAll();
 			Informant.Enabled = VoiceSettings.Default.VoiceInformantEnabled;
 			DialogResult = DialogResult.OK;
 		}

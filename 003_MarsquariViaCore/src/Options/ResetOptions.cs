@@ -11,6 +11,15 @@ namespace Mars.quariVia.Core.Options
 	{
 		public const string Switch = "/reset";
 
+		/// <summary>The settings of every part.</summary>
+		public static readonly ApplicationSettingsBase[] Parts =
+		{
+			Properties.Settings.Default,
+			Mars.quariVia.Voice.Settings.Default,
+			ImageProcessorModule.Properties.Settings.Default,
+			BackgroundCorrection.Properties.Settings.Default
+		};
+
 		/// <summary>
 		/// With the switch among the arguments, resets and saves the settings of every part, calls
 		/// resetOwnOptions for the caller's own and returns true; otherwise changes nothing and
@@ -21,22 +30,20 @@ namespace Mars.quariVia.Core.Options
 			if(args == null || !args.Any(a => string.Equals(a, Switch, StringComparison.OrdinalIgnoreCase)))
 				return false;
 
-			ApplicationSettingsBase[] parts =
-			{
-				Properties.Settings.Default,
-				Mars.quariVia.Voice.Settings.Default,
-				ImageProcessorModule.Properties.Settings.Default,
-				BackgroundCorrection.Properties.Settings.Default
-			};
-			foreach(var settings in parts)
+			ResetAll();
+			if(resetOwnOptions != null)
+				resetOwnOptions();
+			return true;
+		}
+
+		/// <summary>Resets and saves the settings of every part.</summary>
+		public static void ResetAll()
+		{
+			foreach(var settings in Parts)
 			{
 				settings.Reset();
 				settings.Save();
 			}
-
-			if(resetOwnOptions != null)
-				resetOwnOptions();
-			return true;
 		}
 	}
 }

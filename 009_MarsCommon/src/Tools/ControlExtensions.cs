@@ -21,9 +21,6 @@ namespace Mars.Common.Tools
 			{
 				control.Invoke(action);
 			}
-			catch(ObjectDisposedException) when(control.IsDisposed || !control.IsHandleCreated)
-			{
-			}
 			catch(InvalidOperationException) when(control.IsDisposed || !control.IsHandleCreated)
 			{
 			}

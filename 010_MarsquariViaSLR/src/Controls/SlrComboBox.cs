@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Mars.Common.Logging;
 using Mars.quariVia.SLR.Exceptions;
@@ -34,13 +33,6 @@ namespace Mars.quariVia.SLR.Controls
 				if(property == null || !property.IsValid)
 					ShowNoInfo();
 			}
-		}
-
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public CameraProperty Property
-		{
-			get { return property; }
 		}
 
 		public void SetCamera(Camera camera)

@@ -116,8 +116,8 @@ namespace Mars.quariVia.SLR.Processors
 		private Point ToCamera(Point point)
 		{
 			var size = Turned;
-			int u = previewSize.IsEmpty ? point.X : point.X * size.Width / previewSize.Width;
-			int v = previewSize.IsEmpty ? point.Y : point.Y * size.Height / previewSize.Height;
+			int u = point.X * size.Width / previewSize.Width;
+			int v = point.Y * size.Height / previewSize.Height;
 			int w = liveViewSize.Width, h = liveViewSize.Height;
 			if(Rotation == Rotation.Rotate90)
 				return new Point(v, h - 1 - u);
