@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Threading;
+using Mars.Common.Tools;
 
 namespace Mars.quariVia.Voice
 {
@@ -18,24 +18,47 @@ namespace Mars.quariVia.Voice
 
 		protected override void OnLoad(System.EventArgs e)
 		{
-			QuariViaCommandListener.Instance.CaptureToTwain += (s, ea) => EmulateCommand(btnCaptureToTwain);
-			QuariViaCommandListener.Instance.CaptureToFile += (s, ea) => EmulateCommand(btnCaptureToFile);
-			QuariViaCommandListener.Instance.UpdateAeAf += (s, ea) => EmulateCommand(btnUpdateAeAf);
+			QuariViaCommandListener.Instance.CaptureToTwain += OnCaptureToTwain;
+			QuariViaCommandListener.Instance.CaptureToFile += OnCaptureToFile;
+			QuariViaCommandListener.Instance.UpdateAeAf += OnUpdateAeAf;
 		}
 
 		protected override void OnClosed(System.EventArgs e)
 		{
+			QuariViaCommandListener.Instance.CaptureToTwain -= OnCaptureToTwain;
+			QuariViaCommandListener.Instance.CaptureToFile -= OnCaptureToFile;
+			QuariViaCommandListener.Instance.UpdateAeAf -= OnUpdateAeAf;
+		}
+
+		private void OnCaptureToTwain(object sender, EventArgs<string> e)
+		{
+			BeginInvoke(new Action<Button>(EmulateCommand), btnCaptureToTwain);
+		}
+
+		private void OnCaptureToFile(object sender, EventArgs<string> e)
+		{
+			BeginInvoke(new Action<Button>(EmulateCommand), btnCaptureToFile);
+		}
+
+		private void OnUpdateAeAf(object sender, EventArgs<string> e)
+		{
+			BeginInvoke(new Action<Button>(EmulateCommand), btnUpdateAeAf);
 		}
 
 		/// <summary>
-		/// Keeps the original color so the button goes back to it after the five-second highlight.
+		/// Runs on the window's thread, which the handlers above hand it to so the listener is not
+		/// held up. Keeps the original color so the button goes back to it after the five-second
+		/// highlight; a command that arrives while its button is lit leaves it as it is.
 		/// </summary>
 		private void EmulateCommand(Button button)
 		{
 			Color c = button.BackColor;
+			if (c == Color.ForestGreen)
+				return;
 			button.BackColor = Color.ForestGreen;
-			Thread.Sleep(5000);
-			button.BackColor = c;
+			var timer = new Timer { Interval = 5000 };
+			timer.Tick += (s, e) => { timer.Dispose(); button.BackColor = c; };
+			timer.Start();
 		}
 	}
 }

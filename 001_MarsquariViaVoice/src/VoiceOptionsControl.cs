@@ -33,7 +33,7 @@ namespace Mars.quariVia.Voice
 
 		private void InitListener()
 		{
-			// In the designer the listener stays null.
+			// In the designer the listener stays null, and the handlers below leave it alone.
 			if (DesignMode)
 				return;
 
@@ -92,6 +92,8 @@ namespace Mars.quariVia.Voice
 
 		private void chkEnabled_CheckedChanged(object sender, EventArgs e)
 		{
+			if (listener == null)
+				return;
 			listener.Running = chkRunning.Checked;
 			EnableControls(listener.Running);
 		}
@@ -108,25 +110,25 @@ namespace Mars.quariVia.Voice
 
 		private void cmbControlSwitch_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			listener.SetControlSwitch((string) cmbControlSwitch.SelectedItem);
+			listener?.SetControlSwitch((string) cmbControlSwitch.SelectedItem);
 		}
 
 
 		private void cmbCaptureToTwain_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			listener.SetCaptureToTwainChoices((string) cmbCaptureToTwain.SelectedItem);
+			listener?.SetCaptureToTwainChoices((string) cmbCaptureToTwain.SelectedItem);
 		}
 
 
 		private void cmbCaptureToFile_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			listener.SetCaptureToFileChoices((string) cmbCaptureToFile.SelectedItem);
+			listener?.SetCaptureToFileChoices((string) cmbCaptureToFile.SelectedItem);
 		}
 
 
 		private void cmbUpdateAeAf_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			listener.SetUpdateAeAfChoices((string) cmbUpdateAeAf.SelectedItem);
+			listener?.SetUpdateAeAfChoices((string) cmbUpdateAeAf.SelectedItem);
 		}
 
 

@@ -166,10 +166,10 @@ namespace BackgroundCorrection
 				using(var lutMatrix = new Matrix<byte>(lut))
 				{
 					// Channels are in Bgr order, matching the MCvScalar order used for the LUT
-					// columns.
+					// columns. Each is read from src and written to dst.
 					var image = src[i];
 					CvInvoke.cvLUT(image, image, lutMatrix);
-					src[i] = image;
+					dst[i] = image;
 				}
 			}
 		}

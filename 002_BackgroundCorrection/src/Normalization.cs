@@ -29,17 +29,19 @@ namespace BackgroundCorrection
 		public static double CalculateAvgLightnessByCorners(Image<Gray, byte> source)
 		{
 			var result = 0.0;
+			// Size is taken before any ROI is set, since Width and Height then give the ROI's.
+			var size = source.Size;
 
 			source.ROI = new Rectangle(0, 0, WindowSize, WindowSize);
 			result += source.GetAverage().Intensity;
 
-			source.ROI = new Rectangle(source.Width - WindowSize, 0, WindowSize, WindowSize);
+			source.ROI = new Rectangle(size.Width - WindowSize, 0, WindowSize, WindowSize);
 			result += source.GetAverage().Intensity;
 
-			source.ROI = new Rectangle(0, source.Height - WindowSize, WindowSize, WindowSize);
+			source.ROI = new Rectangle(0, size.Height - WindowSize, WindowSize, WindowSize);
 			result += source.GetAverage().Intensity;
 
-			source.ROI = new Rectangle(source.Width - WindowSize, source.Height - WindowSize, WindowSize, WindowSize);
+			source.ROI = new Rectangle(size.Width - WindowSize, size.Height - WindowSize, WindowSize, WindowSize);
 			result += source.GetAverage().Intensity;
 
 			source.ROI = Rectangle.Empty;

@@ -81,6 +81,7 @@ namespace ImageProcessorModule
                 var prc = MaxImageWidth / (float)realImage.Width;
 
                 // Уменьшим картинку
+                thumbImg.Dispose();
                 thumbImg = realImage.Resize(prc, Emgu.CV.CvEnum.INTER.CV_INTER_LINEAR);
 
                 // Detection coordinates are then in thumbnail space and must be scaled back.
@@ -173,6 +174,11 @@ namespace ImageProcessorModule
             {
                 sharpedImage.Dispose();
             }
+
+            if (previewImage != null && previewImage != realImage)
+            {
+                previewImage.Dispose();
+            }
         }
 
         /// <summary>
@@ -224,11 +230,13 @@ namespace ImageProcessorModule
         /// </summary>
         public Bitmap CloneProcessedImage()
         {
-            var image = ProcessedImage;
-            if (image == null)
-                return null;
-            Bitmap bitmap = image.Bitmap;
-            return bitmap == null ? null : (Bitmap)bitmap.Clone();
+            using (var image = ProcessedImage)
+            {
+                if (image == null)
+                    return null;
+                Bitmap bitmap = image.Bitmap;
+                return bitmap == null ? null : (Bitmap)bitmap.Clone();
+            }
         }
 
         public Image<Bgr, byte> PreviewImage
@@ -412,7 +420,9 @@ namespace ImageProcessorModule
             else
             {
                 ImageResizer resizer = new ImageResizer();
-                return resizer.Resize(image, ResultSize);
+                // The unresized image is not needed once the new one is made.
+                using (image)
+                    return resizer.Resize(image, ResultSize);
             }
         }
 
@@ -435,10 +445,16 @@ namespace ImageProcessorModule
             // Radius is a percentage of a quarter of the shorter side, e.g. 400×600 with
             // RoundedCornerRad 50 gives 100 × 0.5 = 50.
             int radius = (int)(r * rCorner);
-            var rect = CreateRoundRect(0, 0, width, height, radius);
-            grf.FillRectangle(new SolidBrush(RoundedCornerBackground), 0, 0, width, height);
-            grf.Clip = new Region(rect);
-            grf.DrawImage(bitmap, 0, 0);
+            using (bitmap)
+            using (grf)
+            using (var rect = CreateRoundRect(0, 0, width, height, radius))
+            using (var brush = new SolidBrush(RoundedCornerBackground))
+            using (var region = new Region(rect))
+            {
+                grf.FillRectangle(brush, 0, 0, width, height);
+                grf.Clip = region;
+                grf.DrawImage(bitmap, 0, 0);
+            }
         }
 
         /// <summary>
@@ -795,7 +811,8 @@ namespace ImageProcessorModule
 
             File.Delete(imageName);
             // The processed image is copied into its own Bitmap before saving.
-            using (var origBmp = new Bitmap(ProcessedImage.Bitmap))
+            using (var processed = ProcessedImage)
+            using (var origBmp = new Bitmap(processed.Bitmap))
             {
                 origBmp.Save(imageName);
             }
@@ -811,11 +828,20 @@ namespace ImageProcessorModule
             {
                 processor.Mode = processorMode;
                 processor.SkipButtonEnabled = enableSkipButton;
-                SetAsDefaultPressed += (s, e) =>
+                EventHandler<ImageProcessorEventArgs> saveSettings = (s, e) =>
                                       {
                                           e.ImageProcessor.SaveSettings();
                                       };
-                processor.ProcessImage();
+                // Added for this call only, so each press saves once.
+                SetAsDefaultPressed += saveSettings;
+                try
+                {
+                    processor.ProcessImage();
+                }
+                finally
+                {
+                    SetAsDefaultPressed -= saveSettings;
+                }
                 return processor.ProcessingResult;
             }
         }

@@ -125,7 +125,7 @@ namespace IDPhotoProcessor {
 			if (File.Exists(destFile) && ShouldOverwriteFile(destFile)) {
 				DeleteFile(destFile);
 				MoveFile(sourceFile, destFile);
-			} else {
+			} else if (!File.Exists(destFile)) {
 				MoveFile(sourceFile, destFile);
 			}
 		}
@@ -229,11 +229,13 @@ namespace IDPhotoProcessor {
 		}
 
 		private void MoveFiles(string sourceFile, string tempFile, string destFile) {
-			// The source is removed before the converted file is moved into place.
-			if (parameters.RemoveSource) {
+			// The source is removed only once the converted file is in place, and not when it was
+			// the replaced destination file itself.
+			var removeSource = parameters.RemoveSource && File.Exists(sourceFile);
+			File.Move(tempFile, destFile);
+			if (removeSource) {
 				DeleteFile(sourceFile);
 			}
-			File.Move(tempFile, destFile);
 		}
 
 		private void DeleteFile(string path) {

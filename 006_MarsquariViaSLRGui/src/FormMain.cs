@@ -225,8 +225,10 @@ namespace Mars.quariVia.SLR.Gui
             {
                 camera.BeginCapture();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex.ToString());
+                ProgressControl.CloseProgressMessage();
                 return true;
             }
 
@@ -1381,6 +1383,7 @@ namespace Mars.quariVia.SLR.Gui
             int i;
             for (i = 0; i < retryCount; i++)
             {
+                error = false;
                 try
                 {
                     Properties.Settings.Default.Save();

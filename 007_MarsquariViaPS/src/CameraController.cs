@@ -35,7 +35,7 @@ namespace Mars.quariVia.PS
         /// </summary>
         private void deviceNotifier_OnDeviceNotify(object sender, DeviceNotifyEventArgs e)
         {
-            if (e.Device.IdVendor != 0x04a9 || (e.Device.IdProduct != 0x31bf && e.Device.IdProduct != 0x31c0 && 
+            if (e.Device == null || e.Device.IdVendor != 0x04a9 || (e.Device.IdProduct != 0x31bf && e.Device.IdProduct != 0x31c0 && 
                 e.Device.IdProduct != 0x31f6 && e.Device.IdProduct != 0x31ef && e.Device.IdProduct != 0x3211)) 
                 return;
 

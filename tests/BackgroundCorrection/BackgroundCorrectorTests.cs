@@ -47,6 +47,17 @@ namespace Mars.Tests.BackgroundCorrection
 			Assert.Equal(Color.FromArgb(90, 70, 60).ToArgb(), corrector.Bitmap.GetPixel(10, 10).ToArgb());
 		}
 
+		[Fact]
+		public void AutoNormalizeNeverDarkensAPictureWithEdgesDarkerThanTheShift()
+		{
+			var corrector = new BackgroundCorrector { Bitmap = Framed(20, Color.FromArgb(2, 2, 2), Color.FromArgb(100, 100, 100)) };
+
+			corrector.AutoNormalize(BackgroundCorrector.NormalizationShift, 1, false, false);
+
+			Assert.True(Gray(corrector.Bitmap.GetPixel(10, 10)) >= 100, corrector.Bitmap.GetPixel(10, 10).ToString());
+			Assert.True(Gray(corrector.Bitmap.GetPixel(0, 0)) >= 2, corrector.Bitmap.GetPixel(0, 0).ToString());
+		}
+
 		[Theory]
 		[InlineData(false, 200, 100)]
 		[InlineData(true, 200, 100)]

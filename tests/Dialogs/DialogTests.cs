@@ -4,6 +4,7 @@ using Mars.Common.Controls;
 using Mars.Common.Tools;
 using Mars.quariVia.Core;
 using Mars.quariVia.SLR;
+using Mars.quariVia.SLR.Gui.Controls;
 using Xunit;
 using static Mars.Tests.Dialogs.Modal;
 using Resources = Mars.quariVia.Core.Properties.Resources;
@@ -26,6 +27,23 @@ namespace Mars.Tests.Dialogs
 				Assert.Equal(DialogResult.OK, result);
 				var camera = form.SelectedCameraInfo as CameraInfo;
 				Assert.Equal(chosen ?? controller.CameraList[0].DisplayName, camera.DisplayName);
+			}
+		}
+
+		[Fact]
+		public void TheInputBoxClosesWithOkAndTheTypedValue()
+		{
+			using(var form = new InputBoxForm())
+			{
+				form.Value = "PC1";
+				var result = DialogResult.None;
+				Answer(() => result = form.ShowDialog(), f =>
+				{
+					Find<TextBox>(f, "textBox").Text = "Studio";
+					Click(f, "btnOk");
+				});
+				Assert.Equal(DialogResult.OK, result);
+				Assert.Equal("Studio", form.Value);
 			}
 		}
 

@@ -44,6 +44,8 @@ namespace Mars.Tests.Gui
 					return frame.GetPixel(face.X + face.Width / 2, face.Y).ToArgb();
 			}, Color.Yellow.ToArgb()));
 			Assert.Contains("Stand-in SLR", window.On(() => window.Field<ToolStripStatusLabel>("txtStatusbar").Text));
+			// The stand-in body's battery is full.
+			Assert.Equal("Battery: 80-100%", window.On(() => window.Field<ToolStripStatusLabel>("lblBattery").Text));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -107,6 +108,27 @@ namespace Mars.Tests.IDPhotos
 			Assert.Equal(overwrite ? 1 : 0, worker.SuccessCount);
 			Assert.Equal(overwrite ? 0 : 1, worker.CanceledCount);
 			Assert.Equal(overwrite ? new string[0] : new[] { "HumanFace.png" }, Names("rest"));
+		}
+
+		[Fact]
+		public void AFileThatCannotTakeItsPlaceStaysWhereItWas()
+		{
+			var scripted = new Scripted();
+			Create(scripted, "HumanFace", "NotAFace");
+			var files = new[] { "HumanFace", "NotAFace" }.Select(n => Path.Combine(root, "in", n + ".png")).ToArray();
+			var existing = Path.Combine(root, "rest", "NotAFace.png");
+			File.WriteAllText(existing, "old");
+			Directory.Delete(Path.Combine(root, "out"));
+			var worker = new Worker(new Worker.Parameters(files, Path.Combine(root, "out"), Path.Combine(root, "rest"), true, false), scripted, scripted);
+			var errors = new List<string>();
+			worker.FileError += (s, e) => errors.Add(Path.GetFileName(e.FileName));
+
+			worker.Execute();
+
+			Assert.Equal(new[] { "HumanFace.png" }, errors);
+			Assert.Equal(new[] { "HumanFace.png", "NotAFace.png" }, Names("in"));
+			Assert.Equal("old", File.ReadAllText(existing));
+			Assert.Equal(1, worker.FaceNotFoundCount);
 		}
 
 		[Fact]

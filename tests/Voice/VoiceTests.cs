@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Speech.Recognition;
@@ -48,6 +49,33 @@ namespace Mars.Tests.Voice
 				Settings.Default.ControlSwitch = Settings.Default.CaptureToFile = 0;
 				Settings.Default.VoiceControlEnabled = true;
 				Settings.Default.Save();
+				form.Dispose();
+			}
+		}
+
+		[Fact]
+		public void TheTestWindowLightsTheButtonOfACommandForFiveSecondsWithoutHoldingUpTheListener()
+		{
+			Spoken.Listener();
+			var form = new TestForm();
+			try
+			{
+				form.Show();
+				Application.DoEvents();
+				var button = form.Controls["btnCaptureToFile"];
+				var color = button.BackColor;
+				var watch = Stopwatch.StartNew();
+				Spoken.Say("shoot");
+				Spoken.Say("shoot");
+				Assert.True(watch.Elapsed < TimeSpan.FromSeconds(2), watch.Elapsed.ToString());
+				Spoken.Pump(TimeSpan.FromSeconds(0.5));
+				Assert.Equal(Color.ForestGreen, button.BackColor);
+				Spoken.Pump(TimeSpan.FromSeconds(5));
+				Assert.Equal(color, button.BackColor);
+			}
+			finally
+			{
+				form.Close();
 				form.Dispose();
 			}
 		}

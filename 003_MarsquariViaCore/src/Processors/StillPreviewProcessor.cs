@@ -21,11 +21,11 @@ namespace Mars.quariVia.Core.Processors {
 					string filename = (string)key.GetValue(StillPreview);
 					if (File.Exists(filename)) {
 						try {
-							// Decoding from a stream closed right after needs care, since GDI+ may
-							// read the stream lazily; the copies made in CreateFrame do not depend
-							// on it.
-							using(FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read)){
-								image = new Bitmap(fs);
+							// GDI+ may read the stream lazily, so the decoded picture is copied
+							// into a bitmap of its own before the stream closes.
+							using(FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+							using(Bitmap decoded = new Bitmap(fs)){
+								image = new Bitmap(decoded);
 							}
 							Log.DebugFormat("Using still preview image from {0}", filename);
 						} catch (Exception ex) {

@@ -46,6 +46,10 @@ namespace Mars.quariVia.SLR.Gui.Controls
 
         public void SetCamera(Camera newCamera)
         {
+            if (camera != null)
+            {
+                camera.StateChanged -= CameraOnStateChanged;
+            }
             camera = newCamera;
             if (newCamera != null)
             {
@@ -67,8 +71,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
                     }
                 }
 
-                // Every camera passed in gets this handler. It is removed only on Shutdown or
-                // Died, and then only from the camera held at that moment.
+                // Every camera passed in gets this handler. It is removed from the camera held at
+                // that moment on Shutdown or Died, and from the previous camera when another is set.
                 newCamera.StateChanged += CameraOnStateChanged;    
             }
 
@@ -363,33 +367,33 @@ namespace Mars.quariVia.SLR.Gui.Controls
         private void btnFocusNear3_Click(object sender, EventArgs e)
         {
             // Uses the stored camera; these buttons are enabled only through UpdateEnables in
-            // manual drive mode.
-            camera.DoDriveLens(DriveLens.Near3);
+            // manual drive mode, and do nothing once SetCamera(null) has cleared the camera.
+            camera?.DoDriveLens(DriveLens.Near3);
         }
 
         private void btnFocusNear2_Click(object sender, EventArgs e)
         {
-            camera.DoDriveLens(DriveLens.Near2);
+            camera?.DoDriveLens(DriveLens.Near2);
         }
 
         private void btnFocusNear1_Click(object sender, EventArgs e)
         {
-            camera.DoDriveLens(DriveLens.Near1);
+            camera?.DoDriveLens(DriveLens.Near1);
         }
 
         private void btnFocusFar1_Click(object sender, EventArgs e)
         {
-            camera.DoDriveLens(DriveLens.Far1);
+            camera?.DoDriveLens(DriveLens.Far1);
         }
 
         private void btnFocusFar2_Click(object sender, EventArgs e)
         {
-            camera.DoDriveLens(DriveLens.Far2);
+            camera?.DoDriveLens(DriveLens.Far2);
         }
 
         private void btnFocusFar3_Click(object sender, EventArgs e)
         {
-            camera.DoDriveLens(DriveLens.Far3);
+            camera?.DoDriveLens(DriveLens.Far3);
         }
 
         private void cbFocusZoom_SelectedIndexChanged(object sender, EventArgs e)

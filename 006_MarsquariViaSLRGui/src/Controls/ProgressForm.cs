@@ -85,6 +85,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
 			{
 				components.Dispose();
 			}
+			if (disposing)
+				borderPen.Dispose();
 			base.Dispose(disposing);
 		}
 

@@ -123,10 +123,13 @@ namespace Mars.quariVia.PS.Ptp
 
             int timeout = 100;
             // This retries until the output holds both '<' and '>', and each try waits 100 ms
-            // longer than the one before. There is no upper bound, so a camera that never answers
-            // keeps this loop running.
+            // longer than the one before. After ten tries, about 5.5 s, it throws.
             while( t_start < 0 || t_end < 0 )
             {
+                if( timeout > 1000 )
+                {
+                    throw new MarsException( "Load params timeout" );
+                }
                 m_ptp.exec_lua( query_script );
                 Thread.Sleep( timeout );
                 output = m_ptp.get_script_output();
@@ -237,7 +240,8 @@ namespace Mars.quariVia.PS.Ptp
                 case ParametersData.ParametersId.Zoom_id:
                     // специально выведено за рамки switch а, так как на разных моделях камер настройка зума делается совсем по разному
                     run_cont_func( set_zoom_from_params().GetEnumerator() );
-                    break;
+                    parameters.CameraVoidModification();
+                    return;
                 case ParametersData.ParametersId.FlashMode_id:
                     param_id = (int)CAM_PARAMETER_ENUM.FLASH_MODE;
                     param_val = parameters.FlashMode_Camera;
@@ -268,8 +272,6 @@ namespace Mars.quariVia.PS.Ptp
                     break;
             }
             Log.Debug( "set_param" );
-            // For Zoom_id, param_id and param_val stay 0, so after zooming this still sends
-            // set_prop(0, 0).
             m_ptp.exec_lua( string.Format( "set_prop({0}, {1});exit_alt();", param_id, param_val ) );
             System.Threading.Thread.Sleep( 100 );
 
@@ -552,7 +554,7 @@ namespace Mars.quariVia.PS.Ptp
             VideoSettings vs = m_video_settings;
 
             //Create bitmap for display to PC
-            Bitmap disp_b = new Bitmap( (int)vs.live_image_width, (int)vs.live_image_height, PixelFormat.Format24bppRgb );
+            Bitmap disp_b = new Bitmap( (int)vs.live_image_buffer_width, (int)vs.live_image_height, PixelFormat.Format24bppRgb );
             Rectangle rect = new Rectangle( 0, 0, disp_b.Width, disp_b.Height );
             BitmapData disp_bdat = disp_b.LockBits( rect,
                             ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
@@ -568,8 +570,8 @@ namespace Mars.quariVia.PS.Ptp
 
                 // Each step emits 4 pixels from 6 bytes laid out as U, Y0, V, Y1, Y2, Y3, with all
                 // four pixels sharing one U and one V. The loop runs over buffer_width, not
-                // live_image_width, so the bitmap must be at least buffer_width pixels wide or the
-                // row pointer writes past the row.
+                // live_image_width, so the bitmap is buffer_width pixels wide and only its first
+                // live_image_width columns are drawn below.
                 for( uint xx = 0; xx < vs.live_image_buffer_width; xx += 4 )
                 {
                     yuv_to_rgb( screen_buffer[sp + 1], screen_buffer[sp], screen_buffer[sp + 2], row );
@@ -591,8 +593,12 @@ namespace Mars.quariVia.PS.Ptp
             int w = (int)Math.Round( vs.bitmap_height * 1.33333333 * pic_size_factor );
             int h = (int)( vs.bitmap_height * pic_size_factor );
             Bitmap bm = new Bitmap( w, h, PixelFormat.Format24bppRgb );
-            Graphics gr = Graphics.FromImage( bm );
-            gr.DrawImage( disp_b, 0, 0, bm.Width, bm.Height );
+            using( Graphics gr = Graphics.FromImage( bm ) )
+            {
+                gr.DrawImage( disp_b, new Rectangle( 0, 0, bm.Width, bm.Height ),
+                    new Rectangle( 0, 0, (int)vs.live_image_width, disp_b.Height ), GraphicsUnit.Pixel );
+            }
+            disp_b.Dispose();
             return bm;
         }
 

@@ -90,9 +90,11 @@ namespace Mars.quariVia.PS.Ptp {
             string output = "";
             int time = 100;
             // The script is re-sent until the output holds both '<' and '>', with each wait 100 ms
-            // longer than the last (100, 200, 300...). There is no retry limit, so a camera that
-            // never prints both markers keeps this loop running.
+            // longer than the last (100, 200, 300...). After ten tries, about 5.5 s, it throws.
             while((first < 0) || (last < 0)) {
+                if(time > 1000) {
+                    throw new MarsException("Load params timeout");
+                }
                 m_ptp.exec_lua(tmp);
                 Thread.Sleep(time);
                 output = m_ptp.get_script_output();

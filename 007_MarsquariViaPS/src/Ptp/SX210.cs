@@ -93,8 +93,11 @@ namespace Mars.quariVia.PS.Ptp {
             string output = "";
             int time = 100;
             // The script is re-sent until the output holds both markers, with each wait 100 ms
-            // longer than the last. There is no retry limit.
+            // longer than the last. After ten tries, about 5.5 s, it throws.
             while((first < 0) || (last < 0)) {
+                if(time > 1000) {
+                    throw new MarsException("Load params timeout");
+                }
                 m_ptp.exec_lua(tmp);
                 Thread.Sleep(time);
                 output = m_ptp.get_script_output();
@@ -161,11 +164,11 @@ namespace Mars.quariVia.PS.Ptp {
                     id_camera = 270;
                     value = parameters.WhiteBalance_Camera;
                     break;
-                // Zoom is driven by its own routine. After the break, set_prop(0, 0) is still
-                // sent, because id_camera and value stay 0.
+                // Zoom is driven by its own routine and sends no set_prop.
                 case ParametersData.ParametersId.Zoom_id:
                     run_cont_func(set_zoom_from_params().GetEnumerator());
-                    break;
+                    parameters.CameraVoidModification();
+                    return;
             }
             Log.Debug("set_param");
             m_ptp.exec_lua(string.Format("set_prop({0}, {1});exit_alt();", id_camera, value));
