@@ -89,8 +89,8 @@ namespace BackgroundCorrection
 		private static void NormalizeLightness(Image<Gray, byte> image, double targetLightness, double shift)
 		{
 			// Example: target 200, shift -4 gives gain 255 / 196 ≈ 1.30, so input 196 maps to 255
-			// and anything brighter clips at 255. A target at or below -shift counts as 1, so the
-			// gain stays finite and positive (255) on dark edges.
+			// and anything brighter clips at 255. A target plus shift under 1 counts as 1, so the
+			// gain stays finite and positive (at most 255) on dark edges.
 			var gain = 255 / Math.Max(targetLightness + shift, 1);
 			var lut = new byte[256, 1];
 			for(int i = 0; i < 256; i++)

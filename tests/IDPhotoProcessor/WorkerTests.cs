@@ -13,6 +13,7 @@ namespace Mars.Tests.IDPhotos
 	public class WorkerTests
 	{
 		private readonly string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		private bool removeSource;
 
 		private class Scripted : IImageProcessor, IImageFormatConverter
 		{
@@ -42,7 +43,7 @@ namespace Mars.Tests.IDPhotos
 			foreach(var file in files)
 				File.WriteAllText(file, Path.GetFileName(file));
 			scripted.Result = scripted.Result ?? (name => (ImageProcessorResult)Enum.Parse(typeof(ImageProcessorResult), name.TrimEnd('2')));
-			return new Worker(new Worker.Parameters(files, Path.Combine(root, "out"), Path.Combine(root, "rest"), false, false), scripted, scripted);
+			return new Worker(new Worker.Parameters(files, Path.Combine(root, "out"), Path.Combine(root, "rest"), removeSource, false), scripted, scripted);
 		}
 
 		private string[] Names(string folder)
@@ -113,13 +114,11 @@ namespace Mars.Tests.IDPhotos
 		[Fact]
 		public void AFileThatCannotTakeItsPlaceStaysWhereItWas()
 		{
-			var scripted = new Scripted();
-			Create(scripted, "HumanFace", "NotAFace");
-			var files = new[] { "HumanFace", "NotAFace" }.Select(n => Path.Combine(root, "in", n + ".png")).ToArray();
+			removeSource = true;
+			var worker = Create(new Scripted(), "HumanFace", "NotAFace");
 			var existing = Path.Combine(root, "rest", "NotAFace.png");
 			File.WriteAllText(existing, "old");
 			Directory.Delete(Path.Combine(root, "out"));
-			var worker = new Worker(new Worker.Parameters(files, Path.Combine(root, "out"), Path.Combine(root, "rest"), true, false), scripted, scripted);
 			var errors = new List<string>();
 			worker.FileError += (s, e) => errors.Add(Path.GetFileName(e.FileName));
 
