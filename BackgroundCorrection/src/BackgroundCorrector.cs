@@ -72,8 +72,8 @@ namespace BackgroundCorrection
 			{
 				// The darkest edge pixel becomes the target, so after the LUT the whole border
 				// reaches about 255.
-				var maxLightness = Normalization.CalculateMinLightnessBySides(lightness);
-				NormalizeLightness(lightness, maxLightness, shift);
+				var minLightness = Normalization.CalculateMinLightnessBySides(lightness);
+				NormalizeLightness(lightness, minLightness, shift);
 			});
 		}
 
