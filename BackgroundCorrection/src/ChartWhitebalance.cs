@@ -87,16 +87,16 @@ namespace BackgroundCorrection
 				source.ROI = Rectangle.Empty;
 			}
 
-			var ouWhite = InverseGammaCorrection(white);
-			var ouBlack = InverseGammaCorrection(black);
+			var linearWhite = InverseGammaCorrection(white);
+			var linearBlack = InverseGammaCorrection(black);
 
-			var whites = ouWhite.MCvScalar.ToArray();
-			var blacks = ouBlack.MCvScalar.ToArray();
+			var whites = linearWhite.MCvScalar.ToArray();
+			var blacks = linearBlack.MCvScalar.ToArray();
 
 			for(int i = 0; i <= 2; i++)
 			{
 				// When any channel's white is not above its black, Render does nothing. This also
-				// keeps gk from dividing by zero.
+				// keeps gains from dividing by zero.
 				if(whites[i] <= blacks[i])
 				{
 					applyLUT = false;
@@ -109,33 +109,33 @@ namespace BackgroundCorrection
 
 			if(useBlack)
 			{
-				var gk = new double[3];
+				var gains = new double[3];
 				int i;
 
 				for(i = 0; i <= 2; i++)
-					gk[i] = (OutW[i] - OutK[i]) / (whites[i] - blacks[i]);
+					gains[i] = (OutW[i] - OutK[i]) / (whites[i] - blacks[i]);
 
 				for(i = 0; i <= 255; i++)
 				{
-					var ou = InverseGammaCorrection(i);
+					var linear = InverseGammaCorrection(i);
 					for(int j = 0; j <= 2; j++)
-						lut[i, j] = (byte)Math.Min(Math.Round(GammaCorrection((ou - blacks[j]) * gk[j] + OutK[j])), 255);
+						lut[i, j] = (byte)Math.Min(Math.Round(GammaCorrection((linear - blacks[j]) * gains[j] + OutK[j])), 255);
 				}
 			}
 			else
 			{
 				//	WhiteBalance
-				var gk = new double[3];
+				var gains = new double[3];
 				int i;
 
 				for(i = 0; i <= 2; i++)
-					gk[i] = OutW[i] / whites[i];
+					gains[i] = OutW[i] / whites[i];
 
 				for(i = 0; i <= 255; i++)
 				{
 					var value = InverseGammaCorrection(i);
 					for(int j = 0; j <= 2; j++)
-						lut[i, j] = (byte)Math.Min(Math.Round(GammaCorrection(value * gk[j])), 255);
+						lut[i, j] = (byte)Math.Min(Math.Round(GammaCorrection(value * gains[j])), 255);
 				}
 			}
 
