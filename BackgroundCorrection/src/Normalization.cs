@@ -22,8 +22,7 @@ namespace BackgroundCorrection
 
 		public static double CalculateAvgLightness(Image<Gray, byte> source)
 		{
-			var bright = source.GetAverage();
-			return bright.Intensity;
+			return source.GetAverage().Intensity;
 		}
 
 		public static double CalculateAvgLightnessByCorners(Image<Gray, byte> source)
