@@ -109,8 +109,7 @@ namespace Mars.quariVia.Voice
 
 		private void SetGrammar()
 		{
-			var grammar = CreateGrammar();
-			SetGrammar(grammar);
+			SetGrammar(CreateGrammar());
 		}
 
 		private Grammar CreateGrammar()
@@ -198,8 +197,7 @@ namespace Mars.quariVia.Voice
 		{
 			// First throws if no preset has this name. The arrays are compared by reference, so
 			// selecting the current preset again skips the grammar rebuild.
-			CommandChoices commandChoices = CommandInfo.CaptureToTwainChoices.First(c => c.Name == name);
-			string[] choices = commandChoices.Choices;
+			string[] choices = CommandInfo.CaptureToTwainChoices.First(c => c.Name == name).Choices;
 			if (CommandInfo.CaptureToTwain.Choices == choices)
 				return;
 			CommandInfo.CaptureToTwain.Choices = choices;
@@ -209,8 +207,7 @@ namespace Mars.quariVia.Voice
 
 		public void SetCaptureToFileChoices(string name)
 		{
-			CommandChoices commandChoices = CommandInfo.CaptureToFileChoices.First(c => c.Name == name);
-			string[] choices = commandChoices.Choices;
+			string[] choices = CommandInfo.CaptureToFileChoices.First(c => c.Name == name).Choices;
 			if (CommandInfo.CaptureToFile.Choices == choices)
 				return;
 			CommandInfo.CaptureToFile.Choices = choices;
@@ -220,8 +217,7 @@ namespace Mars.quariVia.Voice
 
 		public void SetUpdateAeAfChoices(string name)
 		{
-			CommandChoices commandChoices = CommandInfo.UpdateAeAfChoices.First(c => c.Name == name);
-			string[] choices = commandChoices.Choices;
+			string[] choices = CommandInfo.UpdateAeAfChoices.First(c => c.Name == name).Choices;
 			if (CommandInfo.UpdateAeAf.Choices == choices)
 				return;
 			CommandInfo.UpdateAeAf.Choices = choices;
