@@ -110,7 +110,7 @@ namespace Mars.quariVia.Voice
 			resources.ApplyResources(this.chkRunning, "chkRunning");
 			this.chkRunning.Name = "chkRunning";
 			this.chkRunning.UseVisualStyleBackColor = true;
-			this.chkRunning.CheckedChanged += new System.EventHandler(this.chkEnabled_CheckedChanged);
+			this.chkRunning.CheckedChanged += new System.EventHandler(this.chkRunning_CheckedChanged);
 			// 
 			// linkOpenCpl
 			// 

@@ -90,7 +90,7 @@ namespace Mars.quariVia.Voice
 		}
 
 
-		private void chkEnabled_CheckedChanged(object sender, EventArgs e)
+		private void chkRunning_CheckedChanged(object sender, EventArgs e)
 		{
 			if (listener == null)
 				return;
