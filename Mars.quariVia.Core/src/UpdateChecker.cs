@@ -20,8 +20,8 @@ namespace Mars.quariVia.Core
 	}
 
 	/// <summary>
-	/// The check behind "Check for updates". The update description stands in for the maker's
-	/// update server: a local XML file, named by the setting UpdateLocalXmlFile, of the form
+	/// The check behind "Check for updates". The update description is a local XML file, named
+	/// by the setting UpdateLocalXmlFile, of the form
 	/// &lt;update&gt;&lt;version&gt;2.1.0.0&lt;/version&gt;&lt;download&gt;where to get it&lt;/download&gt;
 	/// &lt;description&gt;what changed&lt;/description&gt;&lt;/update&gt;.
 	/// </summary>

@@ -410,8 +410,7 @@ namespace Mars.quariVia.Core.Properties {
         }
         
         /// <summary>
-        /// The update description that stands in for the maker's update server: an XML file
-        /// (absolute, or relative to the program's folder).
+        /// The update description: an XML file (absolute, or relative to the program's folder).
         /// </summary>
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.UserScopedSettingAttribute()]
