@@ -27,13 +27,13 @@ namespace Mars.quariVia.Core.Controls
 		/// Falls back to the member name without a Description, and to the raw description when no
 		/// manager is given or no resource key matches.
 		/// </summary>
-		private static string GetEnumParameterDescription(T enumItem, ResourceManager rm)
+		private static string GetEnumParameterDescription(T enumValue, ResourceManager rm)
 		{
-			FieldInfo info = enumItem.GetType().GetField(enumItem.ToString());
+			FieldInfo info = enumValue.GetType().GetField(enumValue.ToString());
 			DescriptionAttribute[] attributes = (DescriptionAttribute[]) info.GetCustomAttributes(typeof(DescriptionAttribute), false);
 			if (attributes.Length == 0)
 			{
-				return enumItem.ToString();
+				return enumValue.ToString();
 			}
 			string result = attributes[0].Description;
 			if ((rm == null) || string.IsNullOrEmpty(result))
