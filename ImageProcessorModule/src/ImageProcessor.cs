@@ -669,7 +669,7 @@ namespace ImageProcessorModule
                 // Подгоняем ширину под ширину картинки
                 newWidth = imageSize.Width;
                 // И высоту подгоняем под ширину
-                newHeight = (float)(newWidth / wideRadio);
+                newHeight = newWidth / wideRadio;
                 // И немного смещаем вверх-вниз
                 proportionedFace.Inflate((newWidth - proportionedFace.Width) / 2,
                 (newHeight - proportionedFace.Height) / 2);
@@ -778,8 +778,8 @@ namespace ImageProcessorModule
             RectangleF result = rectangle;
             // Each axis is scaled separately. For example, from 300×400 to 1200×1600, (10, 20, 50,
             // 50) becomes (40, 80, 200, 200).
-            float wRelation = (float)destSize.Width / (float)srcSize.Width;
-            float hRelation = (float)destSize.Height / (float)srcSize.Height;
+            float wRelation = (float)destSize.Width / srcSize.Width;
+            float hRelation = (float)destSize.Height / srcSize.Height;
             result.Width = result.Width * wRelation;
             result.Height = result.Height * hRelation;
             result.X = result.X * wRelation;
