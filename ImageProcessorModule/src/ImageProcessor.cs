@@ -407,10 +407,9 @@ namespace ImageProcessorModule
 
         private Image<Bgr, byte> ApplyResizing(Image<Bgr, byte> image, bool preview)
         {
-            Size rsize = this.ResultSize;
             // The first full-size pass with no result size fixes it to the current crop size. That
             // value stays for later calls and is written by SaveSettings.
-            if (rsize.IsEmpty && preview == false)
+            if (this.ResultSize.IsEmpty && preview == false)
             {
                 this.ResultSize = image.Size;
             }
