@@ -289,12 +289,12 @@ namespace Mars.quariVia.SLR.Gui
                             appModeForSave = ApplicationMode.TwainCapture;
                     }
 
-                    bool codeSheetFound = worker.ProcessCaptured(fileName, appModeForSave, this);
+                    bool sentToTwain = worker.ProcessCaptured(fileName, appModeForSave, this);
 
                     // The form closes only when both the close-on-capture option is set and the
-                    // worker reports a code sheet in the captured image.
+                    // worker reports that the shot went to a TWAIN client.
                     if (coreSettings.CloseOnCapture)
-                        if (codeSheetFound)
+                        if (sentToTwain)
                         {
                             Close();
                             return;
