@@ -377,13 +377,13 @@ namespace Mars.quariVia.SLR.Gui
 
             // Rotation needs a running camera whose AE mode supports live view, in addition to the
             // general enable flag.
-            bool enableAfOn = camera != null && camera.IsRunning && camera.IsAeModeWithLiveView;
+            bool liveViewRunning = camera != null && camera.IsRunning && camera.IsAeModeWithLiveView;
 
             btnCameraSettings.Enabled = enable;
             btnCaptureTWAIN.Enabled = enable && appMode == ApplicationMode.TwainCapture;
             btnCaptureFile.Enabled = enable;
             btnUpdateAeAf.Enabled = enable;
-            btnRotateLeft.Enabled = enable && enableAfOn;
+            btnRotateLeft.Enabled = enable && liveViewRunning;
             btnRotateRight.Enabled = btnRotateLeft.Enabled;
 
             mnuCameraSettings.Enabled = enable;
