@@ -295,14 +295,14 @@ namespace Mars.quariVia.SLR.Gui.Controls
                 return;
             }
 
-            using (WhiteBalanceShiftForm wbSfrom = new WhiteBalanceShiftForm())
+            using (WhiteBalanceShiftForm shiftForm = new WhiteBalanceShiftForm())
             {
-                wbSfrom.Shift = shift;
-                if (wbSfrom.ShowDialog(this) != DialogResult.OK)
+                shiftForm.Shift = shift;
+                if (shiftForm.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
                 }
-                shift = wbSfrom.Shift;
+                shift = shiftForm.Shift;
                 if (shift != null)
                 {
                     property.Value = shift;
