@@ -398,9 +398,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
 
         private void cbFocusZoom_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var mainform = Program.MainForm;
             // Zoom is on only when the first entry is selected.
-            mainform.SetFocusZoom(cbFocusZoom.SelectedIndex == 0);
+            Program.MainForm.SetFocusZoom(cbFocusZoom.SelectedIndex == 0);
         }
     }
 }
