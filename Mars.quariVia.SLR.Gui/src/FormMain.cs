@@ -289,12 +289,12 @@ namespace Mars.quariVia.SLR.Gui
                             appModeForSave = ApplicationMode.TwainCapture;
                     }
 
-                    bool codeSheetFound = worker.ProcessCaptured(fileName, appModeForSave, this);
+                    bool sentToTwain = worker.ProcessCaptured(fileName, appModeForSave, this);
 
                     // The form closes only when both the close-on-capture option is set and the
-                    // worker reports a code sheet in the captured image.
+                    // worker reports that the shot went to a TWAIN client.
                     if (coreSettings.CloseOnCapture)
-                        if (codeSheetFound)
+                        if (sentToTwain)
                         {
                             Close();
                             return;
@@ -377,13 +377,13 @@ namespace Mars.quariVia.SLR.Gui
 
             // Rotation needs a running camera whose AE mode supports live view, in addition to the
             // general enable flag.
-            bool enableAfOn = camera != null && camera.IsRunning && camera.IsAeModeWithLiveView;
+            bool liveViewRunning = camera != null && camera.IsRunning && camera.IsAeModeWithLiveView;
 
             btnCameraSettings.Enabled = enable;
             btnCaptureTWAIN.Enabled = enable && appMode == ApplicationMode.TwainCapture;
             btnCaptureFile.Enabled = enable;
             btnUpdateAeAf.Enabled = enable;
-            btnRotateLeft.Enabled = enable && enableAfOn;
+            btnRotateLeft.Enabled = enable && liveViewRunning;
             btnRotateRight.Enabled = btnRotateLeft.Enabled;
 
             mnuCameraSettings.Enabled = enable;

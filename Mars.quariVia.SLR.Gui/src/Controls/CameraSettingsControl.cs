@@ -295,14 +295,14 @@ namespace Mars.quariVia.SLR.Gui.Controls
                 return;
             }
 
-            using (WhiteBalanceShiftForm wbSfrom = new WhiteBalanceShiftForm())
+            using (WhiteBalanceShiftForm shiftForm = new WhiteBalanceShiftForm())
             {
-                wbSfrom.Shift = shift;
-                if (wbSfrom.ShowDialog(this) != DialogResult.OK)
+                shiftForm.Shift = shift;
+                if (shiftForm.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
                 }
-                shift = wbSfrom.Shift;
+                shift = shiftForm.Shift;
                 if (shift != null)
                 {
                     property.Value = shift;
@@ -398,9 +398,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
 
         private void cbFocusZoom_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var mainform = Program.MainForm;
             // Zoom is on only when the first entry is selected.
-            mainform.SetFocusZoom(cbFocusZoom.SelectedIndex == 0);
+            Program.MainForm.SetFocusZoom(cbFocusZoom.SelectedIndex == 0);
         }
     }
 }
