@@ -1,8 +1,7 @@
 namespace Mars.quariVia.SLR
 {
 	/// <summary>
-	/// The properties of a camera body; a body has only some of them. ISO, image quality and the
-	/// state events each had one name per file: Iso, ImageQuality and CameraHasShutDown are theirs.
+	/// The properties of a camera body; a body has only some of them.
 	/// </summary>
 	public enum CameraPropertyName
 	{
