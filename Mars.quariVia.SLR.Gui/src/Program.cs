@@ -101,18 +101,18 @@ namespace Mars.quariVia.SLR.Gui
             Directory.SetCurrentDirectory(Path.GetDirectoryName(Application.ExecutablePath));
 
             // Only the file name of the application config is kept for the error report list.
-            string currentDir = System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-            if (!string.IsNullOrEmpty(currentDir))
+            string appConfigFile = System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            if (!string.IsNullOrEmpty(appConfigFile))
             {
-                currentDir = Path.GetFileName(currentDir);
+                appConfigFile = Path.GetFileName(appConfigFile);
             }
 
             var configFile = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal);
-            var gigeCamerasConfigFile = configFile.FilePath;
+            var userConfigFile = configFile.FilePath;
 
             // These files are attached to crash reports; the handler is started before any further
             // setup so later failures are captured.
-            string[] additionalReportFiles = new string[] {currentDir, gigeCamerasConfigFile, "activationlib.dll.config"};
+            string[] additionalReportFiles = new string[] {appConfigFile, userConfigFile, "activationlib.dll.config"};
             ProductType productType = ProductType.Application;
             AppInfo.Init("quariVia", AssemblyVersion, DeviceType.SLR, productType, additionalReportFiles);
             AppInfo.LoadPersonalizeStrings();
