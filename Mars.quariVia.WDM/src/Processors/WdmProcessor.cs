@@ -1,6 +1,4 @@
 using Mars.Common;
-using Mars.Common.Attributes;
-using Mars.Common.Core.Collections;
 using Mars.quariVia.Core.Processors;
 
 namespace Mars.quariVia.WDM.Processors {
