@@ -16,8 +16,7 @@ namespace Mars.quariVia.WDM.Processors {
             detectionData.Face = DrawingUtils.Scale(detectionData.Face, scaleFactor);
             Rectangle rc = ResizingUtils.StretchTo(originalSize, TargetSize);
             // Only the size of rc is used.
-            var newPreview = new Bitmap(processorParam.Preview, rc.Size);
-            processorParam.Preview = newPreview;
+            processorParam.Preview = new Bitmap(processorParam.Preview, rc.Size);
         }
     }
 }
