@@ -53,8 +53,8 @@ namespace Mars.quariVia.WDM
 	        lock (syncRoot)
 	        {
 	            var receivedFrames = camera.FramesReceived;
-		        bool isCameraAlive = receivedFrames > 0;
-		        if (!isCameraAlive && !IsCameraAlive)
+		        bool hasReceivedFrames = receivedFrames > 0;
+		        if (!hasReceivedFrames && !IsCameraAlive)
 		        {
 		            var args = new VideoSourceErrorEventArgs("Camera device is disconnected");
 		            CameraVideoSourceError(this, args);
