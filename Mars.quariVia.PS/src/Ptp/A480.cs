@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mars.quariVia.PS.Cmd;
 using Mars.Common.Exeptions;
 
 namespace Mars.quariVia.PS.Ptp
@@ -10,7 +9,7 @@ namespace Mars.quariVia.PS.Ptp
         public const int VendorId = 0x04a9;
         public const int ProductId = 0x31bf;
 
-        public A480(ISs2.PTP.PTP ptp, ParametersData pd) : base(ptp, pd){}
+        public A480(PTP ptp, ParametersData pd) : base(ptp, pd){}
         
         public static ParametersData init_parameters()
         {
