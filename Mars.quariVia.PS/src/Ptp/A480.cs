@@ -119,9 +119,9 @@ string script =@"
             DateTime tnow = DateTime.Now;
             // The token is unique per call, so output left over from an earlier script cannot be
             // taken as this script's confirmation.
-            string pt = tnow.ToFileTime().ToString();
+            string token = tnow.ToFileTime().ToString();
 
-            m_ptp.exec_lua(string.Format(script, pos, pt));
+            m_ptp.exec_lua(string.Format(script, pos, token));
 
             string s = "";
             int i = 0;
@@ -132,7 +132,7 @@ string script =@"
                 // Throws on the 52nd poll, about 5.2 s at 100 ms apart.
                 if (i++ > 50)
                     throw new MarsException("ZOOM timeout");
-            } while (s.StartsWith(pt) == false);
+            } while (s.StartsWith(token) == false);
 
             // Reached only after the token is seen. A timeout skips it.
             parameters.CameraVoidModification();
