@@ -398,9 +398,7 @@ namespace Mars.quariVia.PS.Ptp
             m_ptp.exec_lua( string.Format( "cls();os.remove('{0}');exit_alt();", photo_path_on_camera ) );
             Log.Debug( "File download: complite" );
 
-            FileInfo file = new FileInfo( img_path );
-
-            return file.FullName;
+            return new FileInfo( img_path ).FullName;
         }
 
         /// <summary>
@@ -515,9 +513,7 @@ namespace Mars.quariVia.PS.Ptp
             // bytes.
             uint live_image_size = buffer_size * 6 / 4;
 
-            byte[] raw = m_ptp.get_memory( 0, live_image_size );
-
-            return raw;
+            return m_ptp.get_memory( 0, live_image_size );
         }
 
         protected byte clip( int x )
@@ -559,8 +555,7 @@ namespace Mars.quariVia.PS.Ptp
             BitmapData disp_bdat = disp_b.LockBits( rect,
                             ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
 
-            IntPtr Iptr1 = disp_bdat.Scan0;
-            byte* disp_ptr = (byte*)Iptr1.ToPointer();
+            byte* disp_ptr = (byte*)disp_bdat.Scan0.ToPointer();
             uint sp = 0;
             // sp is never reset per row, so screen_buffer must hold height * buffer_width * 6 / 4
             // bytes, which is the size that get_raw_live_preview requests.
