@@ -69,7 +69,7 @@ namespace Mars.quariVia.PS.Ptp {
             return i;
         }
         public override void load_params() {
-            string tmp = @"cls(); 
+            string query_script = @"cls(); 
                 zoom_val = get_zoom(); 
                 shoot_mode = require('capmode').get_name(); 
                 met_type = get_prop(155);
@@ -87,7 +87,7 @@ namespace Mars.quariVia.PS.Ptp {
                 exit_alt();";
             // Whitespace is stripped so the script goes over as one line; the script must not rely
             // on spaces, because any inside a string literal would be lost too.
-            tmp = tmp.Replace("\r", "").Replace("\n", "").Replace(" ", "");
+            query_script = query_script.Replace("\r", "").Replace("\n", "").Replace(" ", "");
             int first = -1;
             int last = -1;
             string output = "";
@@ -98,7 +98,7 @@ namespace Mars.quariVia.PS.Ptp {
                 if(time > 1000) {
                     throw new MarsException("Load params timeout");
                 }
-                m_ptp.exec_lua(tmp);
+                m_ptp.exec_lua(query_script);
                 Thread.Sleep(time);
                 output = m_ptp.get_script_output();
                 first = output.IndexOf("<");
@@ -108,24 +108,24 @@ namespace Mars.quariVia.PS.Ptp {
             string line = output.Substring(first + 1, last - first - 1);
             // Sized for exactly the ten printed values. More words overflow the array; fewer leave
             // nulls, and int.Parse then throws.
-            string[] parameters = new string[10];
+            string[] words = new string[10];
             int count = 0;
             foreach(string str in _get_words(line)) {
-                parameters[count] = str;
+                words[count] = str;
                 ++count;
             }
-            int zoom = int.Parse(parameters[0]);
+            int zoom = int.Parse(words[0]);
             // Raw camera zoom is five times Zoom_Camera's scale. For example, a raw 23 becomes 5.
             this.parameters.Zoom_Camera = (int)Math.Round(zoom / 5.0);
-            this.parameters.ShootingMode_Camera = ParametersData.FromShootingModeString(parameters[1]);
-            this.parameters.MeteringType_Camera = int.Parse(parameters[2]);
-            this.parameters.Resolution_Camera = int.Parse(parameters[3]);
-            this.parameters.ImageQuality_Camera = int.Parse(parameters[4]);
-            this.parameters.WhiteBalance_Camera = int.Parse(parameters[5]);
-            this.parameters.ISOSpeed_Camera = int.Parse(parameters[6]);
-            this.parameters.FocusingZone_Camera = int.Parse(parameters[7]);
-            this.parameters.FlashMode_Camera = int.Parse(parameters[8]);
-            this.prop_free_disk_space = int.Parse(parameters[9]);
+            this.parameters.ShootingMode_Camera = ParametersData.FromShootingModeString(words[1]);
+            this.parameters.MeteringType_Camera = int.Parse(words[2]);
+            this.parameters.Resolution_Camera = int.Parse(words[3]);
+            this.parameters.ImageQuality_Camera = int.Parse(words[4]);
+            this.parameters.WhiteBalance_Camera = int.Parse(words[5]);
+            this.parameters.ISOSpeed_Camera = int.Parse(words[6]);
+            this.parameters.FocusingZone_Camera = int.Parse(words[7]);
+            this.parameters.FlashMode_Camera = int.Parse(words[8]);
+            this.prop_free_disk_space = int.Parse(words[9]);
             Thread.Sleep(100);
         }
         /// <summary>
