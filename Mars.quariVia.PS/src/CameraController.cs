@@ -4,6 +4,7 @@ namespace Mars.quariVia.PS
     using System.Collections.Generic;
 
     using Mars.Common.Interfaces;
+    using Mars.quariVia.PS.Ptp;
 
     using LibUsbDotNet;
     using LibUsbDotNet.DeviceNotify;
@@ -35,7 +36,7 @@ namespace Mars.quariVia.PS
         /// </summary>
         private void deviceNotifier_OnDeviceNotify(object sender, DeviceNotifyEventArgs e)
         {
-            if (e.Device == null || e.Device.IdVendor != 0x04a9 || (e.Device.IdProduct != 0x31bf && e.Device.IdProduct != 0x31c0 && 
+            if (e.Device == null || e.Device.IdVendor != 0x04a9 || (e.Device.IdProduct != A480.ProductId && e.Device.IdProduct != SX200.ProductId && 
                 e.Device.IdProduct != 0x31f6 && e.Device.IdProduct != 0x31ef && e.Device.IdProduct != 0x3211)) 
                 return;
 
@@ -68,7 +69,7 @@ namespace Mars.quariVia.PS
                 {
                     // Each product id is checked once per device and no two blocks share one, so a
                     // device adds at most one entry.
-                    if (lst[i].Pid == 0x31bf && lst[i].Vid == 0x04a9)
+                    if (lst[i].Pid == A480.ProductId && lst[i].Vid == A480.VendorId)
                     {
                         CameraInfo cInfo = new CameraInfo(CameraInfo.CameraTypes.A480);
                             
@@ -81,7 +82,7 @@ namespace Mars.quariVia.PS
                         cameraList.Add(cInfo);
                     }
 
-                    if (lst[i].Pid == 0x31c0 && lst[i].Vid == 0x04a9)
+                    if (lst[i].Pid == SX200.ProductId && lst[i].Vid == SX200.VendorId)
                     {
                         CameraInfo cInfo = new CameraInfo(CameraInfo.CameraTypes.SX200);
 
@@ -92,7 +93,7 @@ namespace Mars.quariVia.PS
                         cameraList.Add(cInfo);           
                     }
 
-                    if (lst[i].Pid == 0x31f6 && lst[i].Vid == 0x04a9)
+                    if (lst[i].Pid == 0x31f6 && lst[i].Vid == SX210.VendorId)
                     {
                         CameraInfo cInfo = new CameraInfo(CameraInfo.CameraTypes.SX210);
 
