@@ -345,36 +345,36 @@ namespace Mars.quariVia.PS.Ptp
             // Folders whose names end in "CANON" are preferred. Otherwise any folder except
             // CANONMSC is used. A descending name sort puts the newest folder first, because the
             // names are numbered.
-            var query1 = folders.FindAll( f => f.name.EndsWith( "CANON" ) && ( ( f.attr & (uint)ATTR_FLAGS.DIR ) != 0 ) );
-            if( query1.Count == 0 )
+            var photo_dirs = folders.FindAll( f => f.name.EndsWith( "CANON" ) && ( ( f.attr & (uint)ATTR_FLAGS.DIR ) != 0 ) );
+            if( photo_dirs.Count == 0 )
             {
-                query1 = folders.FindAll( f => f.name.ToUpper() != "CANONMSC" && ( ( f.attr & (uint)ATTR_FLAGS.DIR ) != 0 ) );
+                photo_dirs = folders.FindAll( f => f.name.ToUpper() != "CANONMSC" && ( ( f.attr & (uint)ATTR_FLAGS.DIR ) != 0 ) );
             }
-            query1.Sort(
+            photo_dirs.Sort(
                 delegate(Fileinfo a, Fileinfo b) {
                     return b.name.CompareTo( a.name );
                 }
                 );
-            if( query1.Count == 0 )
+            if( photo_dirs.Count == 0 )
             {
                 throw head_ex;
             }
 
-            List<Fileinfo> files = read_dir_content( "A/DCIM/" + query1[0].name );
+            List<Fileinfo> files = read_dir_content( "A/DCIM/" + photo_dirs[0].name );
             // A descending name sort makes the first file the newest, which relies on increasing
             // file numbers within the folder.
-            var query2 = files.FindAll( f => { return f.name.ToLower().EndsWith( ".jpg" ); } );
-            query2.Sort(
+            var jpg_files = files.FindAll( f => { return f.name.ToLower().EndsWith( ".jpg" ); } );
+            jpg_files.Sort(
                 delegate(Fileinfo a, Fileinfo b) {
                     return b.name.CompareTo( a.name );
                 }
                 );
-            if( query2.Count == 0 )
+            if( jpg_files.Count == 0 )
             {
                 throw head_ex;
             }
-            string fname = query2[0].name;
-            string photo_path_on_camera = string.Format( "A/DCIM/{0}/{1}", query1[0].name, fname );
+            string fname = jpg_files[0].name;
+            string photo_path_on_camera = string.Format( "A/DCIM/{0}/{1}", photo_dirs[0].name, fname );
             Log.Debug( string.Format( "File download: camera file: {0}", photo_path_on_camera ) );
 
             string img_path = fname;
