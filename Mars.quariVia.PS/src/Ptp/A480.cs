@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mars.quariVia.PS.Cmd;
 using Mars.Common.Exeptions;
 
 namespace Mars.quariVia.PS.Ptp
@@ -10,7 +9,7 @@ namespace Mars.quariVia.PS.Ptp
         public const int VendorId = 0x04a9;
         public const int ProductId = 0x31bf;
 
-        public A480(ISs2.PTP.PTP ptp, ParametersData pd) : base(ptp, pd){}
+        public A480(PTP ptp, ParametersData pd) : base(ptp, pd){}
         
         public static ParametersData init_parameters()
         {
@@ -120,9 +119,9 @@ string script =@"
             DateTime tnow = DateTime.Now;
             // The token is unique per call, so output left over from an earlier script cannot be
             // taken as this script's confirmation.
-            string pt = tnow.ToFileTime().ToString();
+            string token = tnow.ToFileTime().ToString();
 
-            m_ptp.exec_lua(string.Format(script, pos, pt));
+            m_ptp.exec_lua(string.Format(script, pos, token));
 
             string s = "";
             int i = 0;
@@ -133,7 +132,7 @@ string script =@"
                 // Throws on the 52nd poll, about 5.2 s at 100 ms apart.
                 if (i++ > 50)
                     throw new MarsException("ZOOM timeout");
-            } while (s.StartsWith(pt) == false);
+            } while (s.StartsWith(token) == false);
 
             // Reached only after the token is seen. A timeout skips it.
             parameters.CameraVoidModification();
