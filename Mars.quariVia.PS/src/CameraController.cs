@@ -93,7 +93,7 @@ namespace Mars.quariVia.PS
                         cameraList.Add(cInfo);           
                     }
 
-                    if (lst[i].Pid == 0x31f6 && lst[i].Vid == SX210.VendorId)
+                    if (lst[i].Pid == 0x31f6 && lst[i].Vid == 0x04a9)
                     {
                         CameraInfo cInfo = new CameraInfo(CameraInfo.CameraTypes.SX210);
 
