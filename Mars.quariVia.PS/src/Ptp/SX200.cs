@@ -20,50 +20,50 @@ namespace Mars.quariVia.PS.Ptp {
         /// balance has no entry for 6.
         /// </summary>
         public static ParametersData init_parameters() {
-            ParametersData i = new ParametersData();
+            ParametersData parameters = new ParametersData();
 
-            i.MeteringTypeList.AddParameter("Evaluative", 0);
-            i.MeteringTypeList.AddParameter("Spot", 1);
-            i.MeteringTypeList.AddParameter("Center", 2);
+            parameters.MeteringTypeList.AddParameter("Evaluative", 0);
+            parameters.MeteringTypeList.AddParameter("Spot", 1);
+            parameters.MeteringTypeList.AddParameter("Center", 2);
 
-            i.ResolutionList.AddParameter("Large (4000x3000)", 0);
-            i.ResolutionList.AddParameter("Medium 1 (3264x2448)", 1);
-            i.ResolutionList.AddParameter("Medium 2 (2592x1944)", 2);
-            i.ResolutionList.AddParameter("Medium 3 (1600x1200)", 3);
-            i.ResolutionList.AddParameter("Small (640x480)", 4);
+            parameters.ResolutionList.AddParameter("Large (4000x3000)", 0);
+            parameters.ResolutionList.AddParameter("Medium 1 (3264x2448)", 1);
+            parameters.ResolutionList.AddParameter("Medium 2 (2592x1944)", 2);
+            parameters.ResolutionList.AddParameter("Medium 3 (1600x1200)", 3);
+            parameters.ResolutionList.AddParameter("Small (640x480)", 4);
 
-            i.ImageQualityList.AddParameter("Superfine", 0);
-            i.ImageQualityList.AddParameter("Fine", 1);
-            i.ImageQualityList.AddParameter("Normal", 2);
+            parameters.ImageQualityList.AddParameter("Superfine", 0);
+            parameters.ImageQualityList.AddParameter("Fine", 1);
+            parameters.ImageQualityList.AddParameter("Normal", 2);
 
-            i.WhiteBalanceList.AddParameter("Auto", 0);
-            i.WhiteBalanceList.AddParameter("Day Light", 1);
-            i.WhiteBalanceList.AddParameter("Cloudy", 2);
-            i.WhiteBalanceList.AddParameter("Tungsten", 3);
-            i.WhiteBalanceList.AddParameter("Fluorescent", 4);
-            i.WhiteBalanceList.AddParameter("Fluorescent H", 5);
-            i.WhiteBalanceList.AddParameter("Custom", 7);
+            parameters.WhiteBalanceList.AddParameter("Auto", 0);
+            parameters.WhiteBalanceList.AddParameter("Day Light", 1);
+            parameters.WhiteBalanceList.AddParameter("Cloudy", 2);
+            parameters.WhiteBalanceList.AddParameter("Tungsten", 3);
+            parameters.WhiteBalanceList.AddParameter("Fluorescent", 4);
+            parameters.WhiteBalanceList.AddParameter("Fluorescent H", 5);
+            parameters.WhiteBalanceList.AddParameter("Custom", 7);
 
-            i.ISOSpeedList.AddParameter("Auto", 0);
-            i.ISOSpeedList.AddParameter("ISO 80", 80);
-            i.ISOSpeedList.AddParameter("ISO 100", 100);
-            i.ISOSpeedList.AddParameter("ISO 200", 200);
-            i.ISOSpeedList.AddParameter("ISO 400", 400);
-            i.ISOSpeedList.AddParameter("ISO 800", 800);
-            i.ISOSpeedList.AddParameter("ISO 1600", 1600);
+            parameters.ISOSpeedList.AddParameter("Auto", 0);
+            parameters.ISOSpeedList.AddParameter("ISO 80", 80);
+            parameters.ISOSpeedList.AddParameter("ISO 100", 100);
+            parameters.ISOSpeedList.AddParameter("ISO 200", 200);
+            parameters.ISOSpeedList.AddParameter("ISO 400", 400);
+            parameters.ISOSpeedList.AddParameter("ISO 800", 800);
+            parameters.ISOSpeedList.AddParameter("ISO 1600", 1600);
 
-            i.FocusingZoneList.AddParameter("Normal", 0);
-            i.FocusingZoneList.AddParameter("Macro", 1);
-            i.FocusingZoneList.AddParameter("Infinity", 3);
-            i.FocusingZoneList.AddParameter("Super Macro", 5);
+            parameters.FocusingZoneList.AddParameter("Normal", 0);
+            parameters.FocusingZoneList.AddParameter("Macro", 1);
+            parameters.FocusingZoneList.AddParameter("Infinity", 3);
+            parameters.FocusingZoneList.AddParameter("Super Macro", 5);
 
-            i.FlashModeList.AddParameter("Auto", 0);
-            i.FlashModeList.AddParameter("On", 1);
-            i.FlashModeList.AddParameter("Off", 2);
+            parameters.FlashModeList.AddParameter("Auto", 0);
+            parameters.FlashModeList.AddParameter("On", 1);
+            parameters.FlashModeList.AddParameter("Off", 2);
 
-            i.MaxZoom = 25;
+            parameters.MaxZoom = 25;
 
-            return i;
+            return parameters;
         }
         public override void load_params() {
             string query_script = @"cls(); 
