@@ -201,7 +201,7 @@ namespace Mars.quariVia.Core.Processors
 			using(var parameters = new EncoderParameters(1))
 			using(var stream = new MemoryStream())
 			{
-				parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)Math.Max(0, Math.Min(100, quality)));
+				parameters.Param[0] = new EncoderParameter(Encoder.Quality, Math.Max(0, Math.Min(100, quality)));
 				image.Save(stream, codec, parameters);
 				return stream.ToArray();
 			}
