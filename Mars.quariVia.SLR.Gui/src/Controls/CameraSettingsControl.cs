@@ -239,8 +239,8 @@ namespace Mars.quariVia.SLR.Gui.Controls
                     object value = p.Value;
                     if (p.IsValid && value != null)
                     {
-                        int temp = (int) p.Converter.ConvertTo(value, typeof (int));
-                        if (temp == 0)
+                        int temperature = (int) p.Converter.ConvertTo(value, typeof (int));
+                        if (temperature == 0)
                         {
                             tbColorTemperature.Value = Mars.quariVia.SLR.Properties.Settings.Default.WhiteBalance;
                         }
